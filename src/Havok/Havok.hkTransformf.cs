@@ -1,0 +1,14 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace Havok
+{
+    /// <summary>
+    /// 64 bytes, aligned to 8 by the placeholder long.
+    /// </summary>
+    [NativeCppClass, StructLayout(LayoutKind.Sequential, Size = 64), UnsafeValueType]
+    internal struct hkTransformf
+    {
+        long _dummy0;
+    }
+}

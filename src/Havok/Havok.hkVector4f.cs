@@ -1,0 +1,14 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace Havok
+{
+    /// <summary>
+    /// 16 bytes, half of the double-precision hkVector4d.
+    /// </summary>
+    [NativeCppClass, StructLayout(LayoutKind.Sequential, Size = 16), UnsafeValueType]
+    internal struct hkVector4f
+    {
+        long _dummy0;
+    }
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using VRageMath;
+
+namespace Havok;
+
+public class HkAccelerationInfo : IDisposable
+{
+	internal unsafe global::hkpKeyFrameUtility.AccelerationInfo* Native;
+
+	[SpecialName]
+    internal static unsafe global::hkpKeyFrameUtility.AccelerationInfo* op_Implicit(HkAccelerationInfo info)
+    {
+        return info.Native;
+    }
+
+	public unsafe HkAccelerationInfo()
+	{
+		// Allocates 80 bytes and constructs in place.
+		global::hkpKeyFrameUtility.AccelerationInfo* ptr = (global::hkpKeyFrameUtility.AccelerationInfo*)(void*)Module1.hkpKeyFrameUtility_AccelerationInfo_New(80uL);
+		bool constructed = false;
+		global::hkpKeyFrameUtility.AccelerationInfo* value;
+		try
+		{
+			value = ((ptr == null) ? null : Module1.hkpKeyFrameUtility_AccelerationInfo_Ctor(ptr));
+			constructed = true;
+		}
+		finally
+		{
+			if (!constructed)
+			{
+				Module1.hkpKeyFrameUtility_AccelerationInfo_Delete((void*)ptr, 80uL);
+			}
+		}
+		Native = value;
+	}
+
+	private unsafe void Destroy()
+	{
+		// Native is not nulled, so a second Dispose frees the block twice.
+		Module1.hkpKeyFrameUtility_AccelerationInfo_Delete((void*)Native, 80uL);
+	}
+
+	public unsafe Vector4 LinearPositionFactor
+    {
+        get
+        {
+            HkVector4Wrapper hkVector4Wrapper = new HkVector4Wrapper((global::hkVector4f*)(void*)Native);
+            HkVector4Wrapper arg = hkVector4Wrapper;
+            return HkVector4Wrapper.op_Implicit(ref arg);
+        }
+        set
+        {
+            // Writes the value into the vector at the start of the native block.
+            Module1.hkVector4f_Set(ref value, (global::hkVector4f*)(void*)Native);
+        }
+    }
+
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+	{
+        if (disposing)
+        {
+            Destroy();
+        }
+	}
+
+	public void Dispose()
+	{
+		Dispose(disposing: true);
+		GC.SuppressFinalize(this);
+	}
+}

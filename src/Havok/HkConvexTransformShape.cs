@@ -1,0 +1,20 @@
+namespace Havok
+{
+    public struct HkConvexTransformShape
+    {
+        public readonly HkShape Base;
+
+        /// <summary>
+        /// Wraps an existing native shape; this struct has no way to create one itself.
+        /// </summary>
+        public unsafe HkConvexTransformShape( hkpConvexTransformShape* shape )
+        {
+            Base.Native = (hkpShape*)shape;
+        }
+
+        public static implicit operator HkShape( HkConvexTransformShape shape )
+        {
+            return shape.Base;
+        }
+    }
+}

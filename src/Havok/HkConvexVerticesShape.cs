@@ -1,0 +1,40 @@
+using System.Runtime.InteropServices;
+using VRageMath;
+
+namespace Havok
+{
+    public partial struct HkConvexVerticesShape
+    {
+        public readonly HkShape Base;
+
+        /// <summary>
+        /// Uses shrink = true and the default convex radius.
+        /// </summary>
+        public unsafe HkConvexVerticesShape( Vector3[] verts, int count )
+            : this( verts, count, true, StaticWrapper.hkConvexShapeDefaultRadius )
+        {
+        }
+
+        /// <summary>
+        /// Only the first count entries of verts are meant to be used, so count must not exceed
+        /// verts.Length.
+        /// </summary>
+        public unsafe HkConvexVerticesShape( Vector3[] verts, int count, [MarshalAs(UnmanagedType.U1)] bool shrink, float convexRadius )
+        {
+            Base.Native = (hkpShape*)initShape( verts, count, shrink, convexRadius );
+        }
+
+        /// <summary>
+        /// Wraps an existing native shape without building a new one.
+        /// </summary>
+        public unsafe HkConvexVerticesShape( hkpConvexVerticesShape* shape )
+        {
+            Base.Native = (hkpShape*)shape;
+        }
+
+        public static implicit operator HkShape( HkConvexVerticesShape shape )
+        {
+            return shape.Base;
+        }
+    }
+}

@@ -1,0 +1,109 @@
+namespace Havok
+{
+    using System;
+    using System.Diagnostics;
+    using System.Runtime.ExceptionServices;
+    using System.Runtime.InteropServices;
+    using System.Xml.Serialization;
+    using VRageMath;
+
+    public class HkGeometry : IDisposable
+    {
+        private unsafe hkGeometry* m_native = null;
+        #region Allocation Stack Trace
+        private StackTrace m_allocationStack;
+        #endregion
+
+        public unsafe hkGeometry* Native
+        {
+            get
+            {
+                return this.m_native;
+            }
+        }
+
+        public unsafe HkGeometry()
+        {
+            hkGeometry* memory = (hkGeometry*)Module1.chp(32ul);
+            try
+            {
+                if (memory != null)
+                {
+                    this.m_native = Module1.chl(memory);
+                }
+                else
+                {
+                    this.m_native = null;
+                }
+            }
+            catch
+            {
+                Module1.chm(memory, 32ul);
+                throw;
+            }
+            // Skipping one frame starts the trace at the caller, with file and line info; it is
+            // printed only when the object is finalized without Dispose.
+            m_allocationStack = new StackTrace(1, true);
+        }
+
+        ~HkGeometry()
+        {
+            Dispose(false);
+        }
+
+        unsafe void ReleaseNative()
+        {
+            hkGeometry* geometry = this.m_native;
+            if (geometry != null)
+            {
+                Module1.bmo(geometry, 1u);
+            }
+            // Cleared so a repeated Dispose fails the null check instead of passing the same
+            // pointer to bmo twice.
+            this.m_native = null;
+        }
+
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        {
+            if (A_0)
+            {
+                this.ReleaseNative();
+            }
+            else
+            {
+                this.PrintAllocationStack();
+            }
+        }
+
+        #region Allocation Stack Trace
+        void PrintAllocationStack()
+        {
+            Console.WriteLine(m_allocationStack.ToString());
+        }
+        #endregion
+
+        public unsafe Vector3 GetVertex(int vertexIndex)
+        {
+            var a = new HkVector4Wrapper(Module1.chg((NativeGeometry*)this.m_native, vertexIndex));
+            return HkVector4Wrapper.op_Implicit(ref a);
+        }
+
+        public unsafe int VertexCount
+        {
+            get
+            {
+                return Module1.GetBeCount((NativeGeometry*)this.m_native);
+            }
+        }
+
+        #region IDisposable Members
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+        #endregion
+    }
+}

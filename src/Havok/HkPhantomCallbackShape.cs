@@ -1,0 +1,28 @@
+namespace Havok
+{
+    public struct HkPhantomCallbackShape
+    {
+        public readonly HkShape Base;
+
+        /// <summary>
+        /// Creates a new native shape that holds both handlers.
+        /// </summary>
+        public unsafe HkPhantomCallbackShape( HkPhantomHandler enterCallback, HkPhantomHandler leaveCallback )
+        {
+            Base.Native = (hkpShape*)StaticWrapper.createHkpPhantomCallbackShape( enterCallback, leaveCallback );
+        }
+
+        /// <summary>
+        /// Wraps an existing native shape without creating one.
+        /// </summary>
+        public unsafe HkPhantomCallbackShape( hkpPhantomCallbackShape* shape )
+        {
+            Base.Native = (hkpShape*)shape;
+        }
+
+        public static implicit operator HkShape( HkPhantomCallbackShape shape )
+        {
+            return shape.Base;
+        }
+    }
+}

@@ -1,0 +1,27 @@
+namespace Havok;
+
+public class HkPointToPathConstraintData : HkConstraintData
+{
+	public enum Orientation
+	{
+		/// <summary>
+		/// Values start at 1 because they are cast straight to the native orientation enum, so they
+		/// must keep matching it.
+		/// </summary>
+		CONSTRAIN_ORIENTATION_NONE = 1,
+		CONSTRAIN_ORIENTATION_ALLOW_SPIN,
+		CONSTRAIN_ORIENTATION_TO_PATH
+	}
+
+	/// <summary>
+	/// Never assigned in the shown code.
+	/// </summary>
+	private HkConstraintMotor m_motor;
+
+    internal unsafe global::hkpPointToPathConstraintData* Native => (global::hkpPointToPathConstraintData*)(void*)m_referencedObject;
+
+    public unsafe void SetOrientationType(Orientation orientation)
+    {
+    	Module1.hkpPointToPathConstraintData_SetOrientationType((global::hkpPointToPathConstraintData*)(void*)m_referencedObject, (global::hkpPointToPathConstraintData.OrientationConstraintType)orientation);
+    }
+}

@@ -1,0 +1,11 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// 40-byte opaque block.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Size = 40), NativeCppClass]
+internal struct hkxAnimatedVector
+{
+  private long alignmentMember;
+}

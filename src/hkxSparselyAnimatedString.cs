@@ -1,0 +1,11 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// 48-byte opaque block.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Size = 48), NativeCppClass]
+internal struct hkxSparselyAnimatedString
+{
+  private long alignmentMember;
+}
