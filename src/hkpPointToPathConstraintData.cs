@@ -18,4 +18,14 @@ internal struct hkpPointToPathConstraintData
   {
     private float alignmentMember;
   }
+
+  /// <summary>
+  /// HkPointToPathConstraintData.Orientation is cast straight to this type, so both start at 1.
+  /// </summary>
+  public enum OrientationConstraintType
+  {
+    CONSTRAIN_ORIENTATION_NONE = 1,
+    CONSTRAIN_ORIENTATION_ALLOW_SPIN,
+    CONSTRAIN_ORIENTATION_TO_PATH
+  }
 }

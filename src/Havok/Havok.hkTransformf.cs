@@ -1,8 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-namespace Havok
-{
     /// <summary>
     /// 64 bytes, aligned to 8 by the placeholder long.
     /// </summary>
@@ -11,4 +9,3 @@ namespace Havok
     {
         long _dummy0;
     }
-}

@@ -1,8 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-namespace Havok
-{
     /// <summary>
     /// 16 bytes, half of the double-precision hkVector4d.
     /// </summary>
@@ -11,4 +9,3 @@ namespace Havok
     {
         long _dummy0;
     }
-}

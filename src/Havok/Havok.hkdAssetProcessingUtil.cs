@@ -2,8 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-namespace Havok
-{
     /// <summary>
     /// This type has no StructLayout and no field. It exists only as a scope for the nested types,
     /// each of which sets its own size.
@@ -69,4 +67,3 @@ namespace Havok
             long _dummy0;
         }
     }
-}

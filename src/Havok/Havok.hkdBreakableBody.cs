@@ -2,8 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-namespace Havok
-{
     /// <summary>
     /// 120 bytes for the outer struct. None of the nested sizes below contribute to it.
     /// </summary>
@@ -64,4 +62,3 @@ namespace Havok
             long _dummy0;
         }
     }
-}

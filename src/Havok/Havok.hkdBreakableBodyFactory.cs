@@ -2,8 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-namespace Havok
-{
     /// <summary>
     /// 24 bytes outer. The nested input is larger, at 96 bytes.
     /// </summary>
@@ -20,4 +18,3 @@ namespace Havok
             long _dummy0;
         }
     }
-}

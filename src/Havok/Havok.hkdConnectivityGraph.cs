@@ -2,8 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-namespace Havok
-{
     /// <summary>
     /// 160 bytes outer. The nested graph parts are sized independently.
     /// </summary>
@@ -57,4 +55,3 @@ namespace Havok
             long _dummy0;
         }
     }
-}

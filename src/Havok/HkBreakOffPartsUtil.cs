@@ -40,6 +40,15 @@ namespace Havok
         private InternalBreakGameLogicDelegate m_breakLogicDelegate;
 
         /// <summary>
+        /// Makes the engine util, which asks breakLogic whenever an impulse passes a limit.
+        /// </summary>
+        public HkBreakOffPartsUtil()
+        {
+            m_breakLogicDelegate = breakLogic;
+            m_native = Module1.hkpBreakOffPartsUtil_new( Marshal.GetFunctionPointerForDelegate( m_breakLogicDelegate ) );
+        }
+
+        /// <summary>
         /// Maps both native bodies to their managed wrappers and lets the limited body's
         /// BreakLogicHandler decide; the compact hkUFloat8 limit is widened to a float first.
         /// </summary>

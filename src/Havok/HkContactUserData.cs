@@ -16,7 +16,7 @@ public struct HkContactUserData
     [FieldOffset(0)]
     internal uint m_uint;
     [FieldOffset(0)]
-    internal uint m_float;
+    internal float m_float;
 
     internal static HkContactUserData FromHavok(ulong havokData)
     {
@@ -25,14 +25,14 @@ public struct HkContactUserData
         return ret;
     }
 
-    public float AsFloat => (float)m_float;
+    public float AsFloat => m_float;
     public uint AsUint => m_uint;
     public unsafe IntPtr AsPointer => new IntPtr((void*)m_data);
 
     public static HkContactUserData Float(float data)
     {
         var ret = new HkContactUserData();
-        ret.m_float = (uint)data;
+        ret.m_float = data;
         return ret;
     }
 

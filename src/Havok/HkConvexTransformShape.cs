@@ -9,7 +9,7 @@ namespace Havok
         /// </summary>
         public unsafe HkConvexTransformShape( hkpConvexTransformShape* shape )
         {
-            Base.Native = (hkpShape*)shape;
+            Base = new HkShape( (hkpShape*)shape );
         }
 
         public static implicit operator HkShape( HkConvexTransformShape shape )

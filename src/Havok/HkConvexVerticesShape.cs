@@ -11,7 +11,7 @@ namespace Havok
         /// Uses shrink = true and the default convex radius.
         /// </summary>
         public unsafe HkConvexVerticesShape( Vector3[] verts, int count )
-            : this( verts, count, true, StaticWrapper.hkConvexShapeDefaultRadius )
+            : this( verts, count, true, HkConvexShape.DefaultConvexRadius )
         {
         }
 
@@ -21,7 +21,7 @@ namespace Havok
         /// </summary>
         public unsafe HkConvexVerticesShape( Vector3[] verts, int count, [MarshalAs(UnmanagedType.U1)] bool shrink, float convexRadius )
         {
-            Base.Native = (hkpShape*)initShape( verts, count, shrink, convexRadius );
+            Base = new HkShape( (hkpShape*)initShape( verts, count, shrink, convexRadius ) );
         }
 
         /// <summary>
@@ -29,7 +29,7 @@ namespace Havok
         /// </summary>
         public unsafe HkConvexVerticesShape( hkpConvexVerticesShape* shape )
         {
-            Base.Native = (hkpShape*)shape;
+            Base = new HkShape( (hkpShape*)shape );
         }
 
         public static implicit operator HkShape( HkConvexVerticesShape shape )

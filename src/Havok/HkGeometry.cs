@@ -86,7 +86,7 @@ namespace Havok
         public unsafe Vector3 GetVertex(int vertexIndex)
         {
             var a = new HkVector4Wrapper(Module1.chg((NativeGeometry*)this.m_native, vertexIndex));
-            return HkVector4Wrapper.op_Implicit(ref a);
+            return a;
         }
 
         public unsafe int VertexCount

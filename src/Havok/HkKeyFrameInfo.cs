@@ -48,7 +48,7 @@ public class HkKeyFrameInfo : IDisposable
         {
             HkVector4Wrapper hkVector4Wrapper = new HkVector4Wrapper((global::hkVector4f*)(void*)Native);
             HkVector4Wrapper arg = hkVector4Wrapper;
-            return HkVector4Wrapper.op_Implicit(ref arg);
+            return arg;
         }
         set
         {

@@ -9,7 +9,7 @@ namespace Havok
         /// </summary>
         public unsafe HkPhantomCallbackShape( HkPhantomHandler enterCallback, HkPhantomHandler leaveCallback )
         {
-            Base.Native = (hkpShape*)StaticWrapper.createHkpPhantomCallbackShape( enterCallback, leaveCallback );
+            Base = new HkShape( (hkpShape*)Module1.CreatePhantomCallbackShape( enterCallback, leaveCallback ) );
         }
 
         /// <summary>
@@ -17,7 +17,7 @@ namespace Havok
         /// </summary>
         public unsafe HkPhantomCallbackShape( hkpPhantomCallbackShape* shape )
         {
-            Base.Native = (hkpShape*)shape;
+            Base = new HkShape( (hkpShape*)shape );
         }
 
         public static implicit operator HkShape( HkPhantomCallbackShape shape )

@@ -18,6 +18,11 @@ public class HkPointToPathConstraintData : HkConstraintData
 	/// </summary>
 	private HkConstraintMotor m_motor;
 
+    public unsafe HkPointToPathConstraintData()
+    {
+        m_referencedObject = (hkReferencedObject*)Module1.hkpPointToPathConstraintData_Ctor((global::hkpPointToPathConstraintData*)Module1.AllocateMemory(208uL));
+    }
+
     internal unsafe global::hkpPointToPathConstraintData* Native => (global::hkpPointToPathConstraintData*)(void*)m_referencedObject;
 
     public unsafe void SetOrientationType(Orientation orientation)

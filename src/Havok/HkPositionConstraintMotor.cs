@@ -13,5 +13,10 @@ namespace Havok
                 return (hkpPositionConstraintMotor*)m_referencedObject;
             }
         }
+
+        public HkPositionConstraintMotor()
+            : base( (hkpLimitedForceConstraintMotor*)Module1.hkpPositionConstraintMotor_new() )
+        {
+        }
     }
 }

@@ -24,6 +24,13 @@ namespace Havok
             Native = shape;
         }
 
+        internal unsafe HkShape(System.IntPtr shape)
+        {
+            Native = (hkpShape*)shape;
+        }
+
+        internal unsafe System.IntPtr NativeObject => (System.IntPtr)Native;
+
         public static unsafe implicit operator hkpShape*(HkShape shape)
         {
             return shape.Native;
@@ -190,6 +197,13 @@ namespace Havok
         {
             Base = new HkShape((hkpShape*)shape);
         }
+
+        internal HkShapeCollection(System.IntPtr shape)
+        {
+            Base = new HkShape(shape);
+        }
+
+        internal System.IntPtr NativeObject => Base.NativeObject;
 
         public static implicit operator HkShape(HkShapeCollection shape)
         {

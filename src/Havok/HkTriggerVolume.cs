@@ -6,11 +6,27 @@ namespace Havok;
 public class HkTriggerVolume : HkReferenceObject
 {
 	/// <summary>
-	/// Never assigned here; subscribing through BodyEvent needs it set beforehand.
+	/// Made by the constructor; BodyEvent subscribes through it.
 	/// </summary>
 	private TriggerVolumeEvents m_events;
 
 	internal unsafe global::HkTriggerVolumeNative* Native => (global::HkTriggerVolumeNative*)(void*)m_referencedObject;
+
+	/// <summary>
+	/// Makes the engine trigger volume on triggerBody; the engine reports bodies entering and
+	/// leaving it through OnTriggerEvent.
+	/// </summary>
+	public unsafe HkTriggerVolume(HkRigidBody triggerBody)
+	{
+		m_events = new TriggerVolumeEvents();
+		m_referencedObject = (hkReferencedObject*)Module1.hkpTriggerVolume_new(triggerBody.GetNativeObject(), &OnTriggerEvent);
+	}
+
+	[UnmanagedCallersOnly]
+	private static unsafe void OnTriggerEvent(global::hkpTriggerVolume* volume, global::hkpRigidBody* body, int eventType)
+	{
+		Find<HkTriggerVolume>((nint)volume)?.m_events.RaiseBodyEvent(HkRigidBody.FromNative(body), (EventType)eventType);
+	}
 
     public event HkTriggerVolumeBodyEvent BodyEvent
     {

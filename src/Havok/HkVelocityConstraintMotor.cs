@@ -13,5 +13,10 @@ namespace Havok
                 return (hkpVelocityConstraintMotor*)m_referencedObject;
             }
         }
+
+        public HkVelocityConstraintMotor()
+            : base( (hkpLimitedForceConstraintMotor*)Module1.hkpVelocityConstraintMotor_new() )
+        {
+        }
     }
 }

@@ -36,7 +36,7 @@ public class HkdConnectivityGraph : HkReferenceObject
                 // The pivot is read from the start of the native edge infos.
                 HkVector4Wrapper hkVector4Wrapper = new HkVector4Wrapper((global::hkVector4f*)(void*)Native);
                 HkVector4Wrapper arg = hkVector4Wrapper;
-                return HkVector4Wrapper.op_Implicit(ref arg);
+                return arg;
             }
         }
 	}
@@ -126,7 +126,7 @@ public class HkdConnectivityGraph : HkReferenceObject
                 // The centre of mass is read from the start of the native node.
                 HkVector4Wrapper hkVector4Wrapper = new HkVector4Wrapper((global::hkVector4f*)(void*)Native);
                 HkVector4Wrapper arg = hkVector4Wrapper;
-                return HkVector4Wrapper.op_Implicit(ref arg);
+                return arg;
             }
         }
     }

@@ -72,7 +72,7 @@ public class HkdIntegrityAnalyzer
                 // Reads the vector stored at the start of the native config.
                 HkVector4Wrapper hkVector4Wrapper = new HkVector4Wrapper((global::hkVector4f*)(void*)Native);
                 HkVector4Wrapper arg = hkVector4Wrapper;
-                return HkVector4Wrapper.op_Implicit(ref arg);
+                return arg;
             }
         }
 

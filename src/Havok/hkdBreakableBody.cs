@@ -11,8 +11,8 @@ namespace Havok
     {
 
         /// <summary>
-        /// Native code keeps these callbacks, so the delegates passed to InitListener must stay
-        /// alive while the listener exists.
+        /// Native code keeps these callbacks, so the delegates passed to InitListener are kept in
+        /// m_listenerCallbacks while the listener exists.
         /// </summary>
         internal delegate void CallBodyReplacedEvent(IntPtr replaceBodyEvent);
         internal delegate void CallBreakableBodyEvent(IntPtr breakableBody);
@@ -40,6 +40,7 @@ namespace Havok
 
 
         private IntPtr Listener;
+        private Delegate[] m_listenerCallbacks;
 
         /// <summary>
         /// A body from Allocate has a zero handle until Initialize runs, so it counts as invalid
@@ -130,8 +131,10 @@ namespace Havok
                 // Every lambda checks its event for null, so native callbacks fire harmlessly when
                 // no managed handler is attached; replace events wrap the native pointer in an
                 // event struct passed by ref.
-                Listener = HkdBreakableBody_InitListener(NativeObject, (ptr) => { var evnt = new HkdReplaceBodyEvent(ptr); if (BeforeReplaceBody != null) BeforeReplaceBody(ref evnt); }, (ptr) => { var evnt = new HkdReplaceBodyEvent(ptr);  if (AfterReplaceBody != null) AfterReplaceBody(ref evnt); },
-                    (ptr) => { if (BodyAddedToWorld != null) BodyAddedToWorld(HkReferenceObject.Get<HkdBreakableBody>(ptr)); }, (ptr) => { if (BeforeControllerOperation != null) BeforeControllerOperation(HkReferenceObject.Get<HkdBreakableBody>(ptr)); }, (ptr) => { if (AfterControllerOperation != null) AfterControllerOperation(HkReferenceObject.Get<HkdBreakableBody>(ptr)); });
+                CallBodyReplacedEvent beforeReplace = (ptr) => { var evnt = new HkdReplaceBodyEvent(ptr); if (BeforeReplaceBody != null) BeforeReplaceBody(ref evnt); }, afterReplace = (ptr) => { var evnt = new HkdReplaceBodyEvent(ptr);  if (AfterReplaceBody != null) AfterReplaceBody(ref evnt); };
+                CallBreakableBodyEvent added = (ptr) => { if (BodyAddedToWorld != null) BodyAddedToWorld(HkReferenceObject.Get<HkdBreakableBody>(ptr)); }, beforeOperation = (ptr) => { if (BeforeControllerOperation != null) BeforeControllerOperation(HkReferenceObject.Get<HkdBreakableBody>(ptr)); }, afterOperation = (ptr) => { if (AfterControllerOperation != null) AfterControllerOperation(HkReferenceObject.Get<HkdBreakableBody>(ptr)); };
+                m_listenerCallbacks = new Delegate[] { beforeReplace, afterReplace, added, beforeOperation, afterOperation };
+                Listener = HkdBreakableBody_InitListener(NativeObject, beforeReplace, afterReplace, added, beforeOperation, afterOperation);
             }
         }
 
