@@ -13,6 +13,7 @@ internal static unsafe class Engine
 
     [DllImport(Dll, EntryPoint = "hkReferencedObject_getReferenceCount")] public static extern int Count(IntPtr o);
     [DllImport(Dll, EntryPoint = "hkReferencedObject_removeReference")] public static extern void Release(IntPtr o);
+    [DllImport(Dll, EntryPoint = "hkReferencedObject_addReference")] public static extern void Retain(IntPtr o);
     [DllImport(Dll, EntryPoint = "Engine_NewRigidBody")] public static extern IntPtr NewBody([MarshalAs(UnmanagedType.LPUTF8Str)] string name, IntPtr shape);
     [DllImport(Dll, EntryPoint = "Engine_SetActive")] public static extern void SetActive(IntPtr body, int active);
     [DllImport(Dll, EntryPoint = "hkpEntity_getNumContactListeners")] public static extern int ContactListenerCount(IntPtr body);
