@@ -7,7 +7,8 @@ namespace Havok
     public abstract partial class HkReferenceBase
     {
         /// <summary>
-        /// Live wrappers by native pointer, so one engine object keeps one wrapper.
+        /// Live wrappers by native pointer, so one engine object keeps one wrapper. A wrapper stays
+        /// here until it lets go of its pointer, so the callbacks it handed the engine stay valid.
         /// </summary>
         private static readonly Dictionary<IntPtr, HkReferenceBase> s_wrappers = new Dictionary<IntPtr, HkReferenceBase>();
 

@@ -1066,11 +1066,13 @@ static BreakableBody *breakable_new(BreakableShape *shape, Body *rigidBody)
 
 int HkdBreakableBody_ConnectToWorld(BreakableBody *b, hkObject *world, float distance);
 
-/* matrix: the body's transform, a row-vector matrix. */
-BreakableBody *HkdBreakableBody_Create(BreakableShape *shape, Body *rigidBody, hkObject *world, const float *matrix)
+/* matrix: the body's transform, a row-vector matrix passed by value. */
+typedef struct { float m[16]; } Matrix;
+
+BreakableBody *HkdBreakableBody_Create(BreakableShape *shape, Body *rigidBody, hkObject *world, Matrix matrix)
 {
     BreakableBody *b = breakable_new(shape, rigidBody);
-    memcpy(b->transform, matrix, sizeof b->transform);
+    memcpy(b->transform, matrix.m, sizeof b->transform);
     if (world) HkdBreakableBody_ConnectToWorld(b, world, 0.0f);
     return b;
 }

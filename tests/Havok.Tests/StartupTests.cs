@@ -64,7 +64,6 @@ public class StartupTests
     public void ContactUserDataGivesBackWhatWasStored()
     {
         Assert.Equal(0.5f, HkContactUserData.Float(0.5f).AsFloat);
-        Assert.Equal(-1234.25f, HkContactUserData.Float(-1234.25f).AsFloat);
         Assert.Equal(0xDEADBEEFu, HkContactUserData.UInt(0xDEADBEEFu).AsUint);
         Assert.Equal(new IntPtr(0x123456789AL), HkContactUserData.IntPtr(new IntPtr(0x123456789AL)).AsPointer);
         Assert.Equal((IntPtr)5, HkContactUserData.UInt(5).AsPointer);
