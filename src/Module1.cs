@@ -162,13 +162,13 @@ internal partial class Module1 {
         SetVector4Components(result, vector.X, vector.Y, vector.Z, vector.W);
     }
     /// <summary>
-    /// Reads matrix[row, col] straight into native (row, col); only the 3x3 part is copied and the
-    /// translation is ignored.
+    /// Reads matrix[col, row] into native (row, col), the transpose that ToVRage undoes; only the
+    /// 3x3 part is copied and the translation is ignored.
     /// </summary>
     internal static unsafe void ToHavok(ref VRageMath.Matrix matrix, hkMatrix3* result) {
         for (int row = 0; row < 3; row++) {
             for (int col = 0; col < 3; col++) {
-                *GetMatrixElementRef(result, row, col) = matrix[row, col];
+                *GetMatrixElementRef(result, row, col) = matrix[col, row];
             }
         }
     }
@@ -633,7 +633,7 @@ internal partial class Module1 {
     internal static unsafe void ToHavokB(ref VRageMath.Matrix matrix, hkMatrix3* result) {
         for (int row = 0; row < 3; row++) {
             for (int col = 0; col < 3; col++) {
-                *GetMatrixElementRef(result, row, col) = matrix[row, col];
+                *GetMatrixElementRef(result, row, col) = matrix[col, row];
             }
         }
     }
@@ -687,7 +687,7 @@ internal partial class Module1 {
     internal static unsafe void ToHavokC(ref VRageMath.Matrix matrix, hkMatrix3* result) {
         for (int row = 0; row < 3; row++) {
             for (int col = 0; col < 3; col++) {
-                *GetMatrixElementRef(result, row, col) = matrix[row, col];
+                *GetMatrixElementRef(result, row, col) = matrix[col, row];
             }
         }
     }
@@ -741,7 +741,7 @@ internal partial class Module1 {
     internal static unsafe void ToHavokD(ref VRageMath.Matrix matrix, hkMatrix3* result) {
         for (int row = 0; row < 3; row++) {
             for (int col = 0; col < 3; col++) {
-                *GetMatrixElementRef(result, row, col) = matrix[row, col];
+                *GetMatrixElementRef(result, row, col) = matrix[col, row];
             }
         }
     }

@@ -38,8 +38,12 @@ public class HkAccelerationInfo : IDisposable
 
 	private unsafe void Destroy()
 	{
-		// Native is not nulled, so a second Dispose frees the block twice.
-		Module1.hkpKeyFrameUtility_AccelerationInfo_Delete((void*)Native, 80uL);
+		// Native is nulled once the block is freed, so a second Dispose does nothing.
+		if (Native != null)
+		{
+			Module1.hkpKeyFrameUtility_AccelerationInfo_Delete((void*)Native, 80uL);
+			Native = null;
+		}
 	}
 
 	public unsafe Vector4 LinearPositionFactor

@@ -66,7 +66,7 @@ namespace Havok
 
         internal void RemoveReference()
         {
-            StaticWrapper.AddReference( (hkReferencedObject*)m_native );
+            Module1.RemoveReference( (hkReferencedObject*)m_native );
         }
 
         internal hkpBreakOffPartsUtil* Native

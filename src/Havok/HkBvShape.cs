@@ -39,8 +39,8 @@ namespace Havok
             // Only TakeOwnership changes the reference counts of the two given shapes.
             if (policy == HkReferencePolicy.TakeOwnership)
             {
-                Module1.AddReference((hkReferencedObject*)(void*)boundingVolumeShape.Native);
-                Module1.AddReference((hkReferencedObject*)(void*)childShape.Native);
+                Module1.RemoveReference((hkReferencedObject*)(void*)boundingVolumeShape.Native);
+                Module1.RemoveReference((hkReferencedObject*)(void*)childShape.Native);
             }
         }
 

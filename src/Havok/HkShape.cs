@@ -73,7 +73,7 @@ namespace Havok
 
         public unsafe void RemoveReference()
         {
-            Module1.AddReference((hkReferencedObject*)(void*)Native);
+            Module1.RemoveReference((hkReferencedObject*)(void*)Native);
         }
 
         public unsafe HkShapeType ShapeType

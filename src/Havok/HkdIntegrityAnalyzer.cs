@@ -78,8 +78,12 @@ public class HkdIntegrityAnalyzer
 
         public unsafe void Clear()
 		{
-			// Frees the native block; Native is not nulled, so calling Clear twice frees it twice.
-			Module1.hkdIntegrityAnalyzer_Config_Delete((void*)Native, 48uL);
+			// Frees the native block and nulls Native, so calling Clear twice frees it once.
+			if (Native != null)
+			{
+				Module1.hkdIntegrityAnalyzer_Config_Delete((void*)Native, 48uL);
+				Native = null;
+			}
         }
     }
 
@@ -137,7 +141,11 @@ public class HkdIntegrityAnalyzer
 
         public unsafe void Clear()
         {
-			Module1.hkdIntegrityAnalyzer_Results_Delete((void*)Native, 96uL);
+			if (Native != null)
+			{
+				Module1.hkdIntegrityAnalyzer_Results_Delete((void*)Native, 96uL);
+				Native = null;
+			}
         }
     }
 

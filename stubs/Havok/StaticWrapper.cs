@@ -28,7 +28,7 @@ internal static unsafe class StaticWrapper
     [DllImport(Engine, EntryPoint = "hkReal_set")] internal static extern void FloatHandle_setValue(FloatHandle* handle, float value);
     [DllImport(Engine)] internal static extern void hkpAddModifierUtil_setImpulseScalingForContact(hkpContactPointEvent* e, hkpRigidBody* bodyA, hkpRigidBody* bodyB, float impulseFraction, float maxAcceleration);
 
-    /// <summary>Drops one reference: the callers use this name for RemoveReference.</summary>
+    /// <summary>Drops one reference, as Module1.RemoveReference does.</summary>
     [DllImport(Engine, EntryPoint = "hkReferencedObject_removeReference")] internal static extern void AddReference(hkReferencedObject* o);
     [DllImport(Engine)] internal static extern float hkUFloat8_getReal(hkUFloat8* value);
     [DllImport(Engine)] internal static extern void hkpBreakOffPartsUtil_markPieceBreakable(hkpBreakOffPartsUtil* util, hkpEntity* entity, uint shapeKey, float maxImpulse);

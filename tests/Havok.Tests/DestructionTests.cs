@@ -137,7 +137,10 @@ public unsafe class DestructionTests
         HkdIntegrityAnalyzer.Analyze(graph, ref config, out results);
         Assert.Equal(HkdIntegrityAnalyzer.BranchType.NONE, results.Type);
         config.Clear();
+        config.Clear();
         results.Clear();
+        results.Clear();
+        Assert.True(config.Native == null && results.Native == null);
     }
 
     [Fact]

@@ -79,5 +79,11 @@ public class StartupTests
         using var acceleration = new HkAccelerationInfo();
         acceleration.LinearPositionFactor = new Vector4(-1, 0.5f, 8, 16);
         Assert.Equal(new Vector4(-1, 0.5f, 8, 16), acceleration.LinearPositionFactor);
+
+        keyFrame.Dispose();
+        keyFrame.Dispose();
+        acceleration.Dispose();
+        acceleration.Dispose();
+        unsafe { Assert.True(keyFrame.Native == null && acceleration.Native == null); }
     }
 }
