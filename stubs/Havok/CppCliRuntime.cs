@@ -1,4 +1,4 @@
-// Stand-in for the C++/CLI runtime glue that Module1.2.cs calls (outside code): the module's
+// Stand-in for the C++/CLI runtime glue that Module1.ModuleRuntime.cs calls (outside code): the module's
 // language-support block, its lock object and its on-exit lists, in their plainest working form.
 using System;
 using System.Runtime.InteropServices;
