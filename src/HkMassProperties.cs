@@ -8,13 +8,14 @@ public class HkMassProperties : IDisposable
     public unsafe hkMassProperties* m_native = null;
     public unsafe HkMassProperties()
     {
-        // The same 80-byte size reaches cdy here when cdx throws, and again in ReleaseNative.
-        hkMassProperties* memory = (hkMassProperties*)Module1.cdz(80ul);
+        // The same 80-byte size reaches FreeMassPropertiesMemory here when InitMassProperties
+        // throws, and again in ReleaseNative.
+        hkMassProperties* memory = (hkMassProperties*)Module1.AllocateMassPropertiesMemory(80ul);
         try
         {
             if (memory != null)
             {
-                this.m_native = Module1.cdx(memory);
+                this.m_native = Module1.InitMassProperties(memory);
             }
             else
             {
@@ -23,7 +24,7 @@ public class HkMassProperties : IDisposable
         }
         catch
         {
-            Module1.cdy(memory, 80ul);
+            Module1.FreeMassPropertiesMemory(memory, 80ul);
             throw;
         }
     }
@@ -38,7 +39,7 @@ public class HkMassProperties : IDisposable
         hkMassProperties* propertiesPointer = this.m_native;
         if (propertiesPointer != null)
         {
-            Module1.cdy(propertiesPointer, 80ul);
+            Module1.FreeMassPropertiesMemory(propertiesPointer, 80ul);
             // Nulled only after release, so a second Dispose finds null and does nothing.
             this.m_native = null;
         }

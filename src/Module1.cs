@@ -219,7 +219,7 @@ internal partial class Module1 {
         DestroyRootContainer((RootContainerPointer*)self);
     }
     internal static unsafe void DestroyRefVariant(hkRefVariant* self) {
-        DestroyWordSlot18((WordSlot18*)self);
+        DestroyRefVariantSlot((RefVariantSlot*)self);
     }
     internal static unsafe void ForwardContactEventB(Havok.HkContactListener* self, hkpCollisionEvent* collisionEvent) {
         ContactListenerBaseHandlerB((hkpContactListener*)self, collisionEvent);
@@ -268,7 +268,7 @@ internal partial class Module1 {
         return (hkpPhantomCallbackShape*)shape;
     }
     internal static unsafe void* DeleteNativeHandle16(NativeHandle16* self, uint flags) {
-        ReleaseBd(self);
+        ReleaseNativeHandle16(self);
         if ((flags & 1u) != 0u) {
             FreeNativeHandle16((void*)self, 16ul);
         }

@@ -396,7 +396,7 @@ internal struct NativeHandle16
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass]
-internal struct WordSlot18
+internal struct RefVariantSlot
 {
   private long alignmentMember;
 }
@@ -438,7 +438,7 @@ internal struct PackedIntFour
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 208), NativeCppClass]
-internal struct LargeRecord208
+internal struct NativeBreakOffPoints
 {
   private long alignmentMember;
 }

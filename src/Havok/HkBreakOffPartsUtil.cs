@@ -9,9 +9,9 @@ namespace Havok
     /// </summary>
     public unsafe struct HkBreakOffPoints
     {
-        internal LargeRecord208* m_points;
+        internal NativeBreakOffPoints* m_points;
 
-        internal HkBreakOffPoints( LargeRecord208* points )
+        internal HkBreakOffPoints( NativeBreakOffPoints* points )
         {
             m_points = points;
         }

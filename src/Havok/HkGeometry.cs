@@ -24,12 +24,12 @@ namespace Havok
 
         public unsafe HkGeometry()
         {
-            hkGeometry* memory = (hkGeometry*)Module1.chp(32ul);
+            hkGeometry* memory = (hkGeometry*)Module1.AllocateGeometryMemory(32ul);
             try
             {
                 if (memory != null)
                 {
-                    this.m_native = Module1.chl(memory);
+                    this.m_native = Module1.InitGeometry(memory);
                 }
                 else
                 {
@@ -38,7 +38,7 @@ namespace Havok
             }
             catch
             {
-                Module1.chm(memory, 32ul);
+                Module1.FreeGeometry(memory, 32ul);
                 throw;
             }
             // Skipping one frame starts the trace at the caller, with file and line info; it is
@@ -56,10 +56,10 @@ namespace Havok
             hkGeometry* geometry = this.m_native;
             if (geometry != null)
             {
-                Module1.bmo(geometry, 1u);
+                Module1.DeleteGeometry(geometry, 1u);
             }
             // Cleared so a repeated Dispose fails the null check instead of passing the same
-            // pointer to bmo twice.
+            // pointer to DeleteGeometry twice.
             this.m_native = null;
         }
 
@@ -85,7 +85,7 @@ namespace Havok
 
         public unsafe Vector3 GetVertex(int vertexIndex)
         {
-            var a = new HkVector4Wrapper(Module1.chg((NativeGeometry*)this.m_native, vertexIndex));
+            var a = new HkVector4Wrapper(Module1.GetGeometryVertex((NativeGeometry*)this.m_native, vertexIndex));
             return a;
         }
 
@@ -93,7 +93,7 @@ namespace Havok
         {
             get
             {
-                return Module1.GetBeCount((NativeGeometry*)this.m_native);
+                return Module1.GetGeometryVertexCount((NativeGeometry*)this.m_native);
             }
         }
 

@@ -63,7 +63,7 @@ namespace Havok
         {
             if (A_0)
             {
-                this.ctv();
+                this.ReleaseNative();
             }
             else
             {

@@ -34,7 +34,7 @@ namespace Havok
         /// Drops this wrapper's reference to the native object; a second call finds null and does
         /// nothing.
         /// </summary>
-        private unsafe void ctv()
+        private unsafe void ReleaseNative()
         {
             hkReferencedObject* native = m_native;
             if (native != null)

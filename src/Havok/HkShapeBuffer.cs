@@ -16,11 +16,12 @@ namespace Havok
 
         unsafe void DestroyBuffer()
         {
-            Module1.cib(this.m_shapeBuffer);
+            Module1.DestroyShapeBuffer(this.m_shapeBuffer);
         }
 
         /// <summary>
-        /// Returns the stored pointer itself, not a copy; disposal passes this same pointer to cib.
+        /// Returns the stored pointer itself, not a copy; disposal passes this same pointer to
+        /// DestroyShapeBuffer.
         /// </summary>
         public unsafe NativeShapeBuffer* GetReference()
         {
@@ -28,15 +29,15 @@ namespace Havok
         }
 
         /// <summary>
-        /// Both branches end in cib on m_shapeBuffer, so finalization takes the same path as
-        /// explicit disposal.
+        /// Both branches end in DestroyShapeBuffer on m_shapeBuffer, so finalization takes the same
+        /// path as explicit disposal.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
         {
             if (A_0)
             {
-                Module1.cib(this.m_shapeBuffer);
+                Module1.DestroyShapeBuffer(this.m_shapeBuffer);
             }
             else
             {

@@ -93,21 +93,19 @@ internal unsafe partial class Module1
     [DllImport(Engine)] internal static extern hkpShape* LoadShapeFromCompoundFile([MarshalAs(UnmanagedType.LPUTF8Str)] string fileName, int index);
     [DllImport(Engine)] internal static extern hkpShape* hkpShapeContainer_getChildShape(hkpShapeContainer* container, uint key, NativeShapeBuffer* buffer);
     [DllImport(Engine)] internal static extern uint hkpShapeContainer_getNextKey(hkpShapeContainer* container, uint key);
-    [DllImport(Engine, EntryPoint = "hkpShapeBuffer_destroy")] internal static extern void cib(NativeShapeBuffer* buffer);
+    [DllImport(Engine, EntryPoint = "hkpShapeBuffer_destroy")] internal static extern void DestroyShapeBuffer(NativeShapeBuffer* buffer);
     [DllImport(Engine)] internal static extern void hkpPhantomCallbackShape_init(hkpPhantomCallbackShape* shape, delegate* unmanaged<Havok.hkpPhantomCallbackShapeOwner*, hkpRigidBody*, int, void> callback, delegate* unmanaged<Havok.hkpPhantomCallbackShapeOwner*, void> destroyed);
 
     // geometry and mass
-    [DllImport(Engine, EntryPoint = "hk_allocate")] internal static extern void* chp(ulong size);
-    [DllImport(Engine, EntryPoint = "hkGeometry_ctor")] internal static extern hkGeometry* chl(hkGeometry* memory);
-    [DllImport(Engine, EntryPoint = "hk_deallocate")] internal static extern void chm(void* memory, ulong size);
+    [DllImport(Engine, EntryPoint = "hk_allocate")] internal static extern void* AllocateGeometryMemory(ulong size);
+    [DllImport(Engine, EntryPoint = "hkGeometry_ctor")] internal static extern hkGeometry* InitGeometry(hkGeometry* memory);
     [DllImport(Engine, EntryPoint = "hk_deallocate")] internal static extern void FreeGeometry(void* memory, ulong size);
     [DllImport(Engine, EntryPoint = "hkGeometry_dtor")] internal static extern void DestroyGeometry(hkGeometry* geometry);
-    internal static void* bmo(hkGeometry* geometry, uint flags) => DeleteGeometry(geometry, flags);
-    [DllImport(Engine, EntryPoint = "hkGeometry_getVertex")] internal static extern hkVector4* chg(NativeGeometry* geometry, int index);
-    [DllImport(Engine, EntryPoint = "hkGeometry_getNumVertices")] internal static extern int GetBeCount(NativeGeometry* geometry);
-    [DllImport(Engine, EntryPoint = "hk_allocate")] internal static extern void* cdz(ulong size);
-    [DllImport(Engine, EntryPoint = "hkMassProperties_ctor")] internal static extern hkMassProperties* cdx(hkMassProperties* memory);
-    [DllImport(Engine, EntryPoint = "hk_deallocate")] internal static extern void cdy(void* memory, ulong size);
+    [DllImport(Engine, EntryPoint = "hkGeometry_getVertex")] internal static extern hkVector4* GetGeometryVertex(NativeGeometry* geometry, int index);
+    [DllImport(Engine, EntryPoint = "hkGeometry_getNumVertices")] internal static extern int GetGeometryVertexCount(NativeGeometry* geometry);
+    [DllImport(Engine, EntryPoint = "hk_allocate")] internal static extern void* AllocateMassPropertiesMemory(ulong size);
+    [DllImport(Engine, EntryPoint = "hkMassProperties_ctor")] internal static extern hkMassProperties* InitMassProperties(hkMassProperties* memory);
+    [DllImport(Engine, EntryPoint = "hk_deallocate")] internal static extern void FreeMassPropertiesMemory(void* memory, ulong size);
 
     // contacts
     [DllImport(Engine, EntryPoint = "hkContactPoint_getPosition")] internal static extern hkVector4* GetContactPosition(hkContactPoint* cp);
@@ -187,9 +185,9 @@ internal unsafe partial class Module1
     [DllImport(Engine, EntryPoint = "hkDefaultError_destroy")] internal static extern void DestroyDefaultError(hkDefaultError* error);
     [DllImport(Engine, EntryPoint = "hkpBreakOffPartsListener_destroy")] internal static extern void DestroyBreakOffPartsListener(hkpBreakOffPartsListener* listener);
     [DllImport(Engine, EntryPoint = "hkPair_release")] internal static extern void DestroySmallPairA(SmallPairA* pair);
-    [DllImport(Engine, EntryPoint = "hkSlot_release")] internal static extern void DestroyWordSlot18(WordSlot18* slot);
+    [DllImport(Engine, EntryPoint = "hkSlot_release")] internal static extern void DestroyRefVariantSlot(RefVariantSlot* slot);
     [DllImport(Engine, EntryPoint = "hkSlot_release")] internal static extern void DestroyWordSlot23(WordSlot23* slot);
-    [DllImport(Engine, EntryPoint = "hkSlot_release")] internal static extern void ReleaseBd(NativeHandle16* handle);
+    [DllImport(Engine, EntryPoint = "hkSlot_release")] internal static extern void ReleaseNativeHandle16(NativeHandle16* handle);
     [DllImport(Engine, EntryPoint = "hk_deallocate")] internal static extern void FreeWordSlot23(void* memory, ulong size);
     [DllImport(Engine, EntryPoint = "hk_deallocate")] internal static extern void FreeNativeHandle16(void* memory, ulong size);
 }
