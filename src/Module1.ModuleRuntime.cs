@@ -10,19 +10,19 @@ internal partial class Module1
 {
 	/// <summary>
 	/// The failure message goes into the handle slot before any setup step, so both catch blocks
-	/// can always rethrow with it. The slot at b must already hold a handle from
+	/// can always rethrow with it. The slot at languageSupport must already hold a handle from
 	/// AllocateHandleSlot.
 	/// </summary>
 	[DebuggerStepThrough]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[SecurityCritical]
-	internal unsafe static void InitializeNativeModule2(c.LanguageSupport* b)
+	internal unsafe static void InitializeNativeModule(CrtImplementationDetails.LanguageSupport* languageSupport)
 	{
-		bool flag = false;
+		bool counted = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			SetHandleMessage((NativeModulePointer*)b, "The C++ module failed to load.\n");
+			SetHandleMessage((NativeModulePointer*)languageSupport, "The C++ module failed to load.\n");
 
 			// The increment and the flag update sit in the finally of an empty try, so a thread
 			// abort cannot land between them.
@@ -33,42 +33,42 @@ internal partial class Module1
 			finally
 			{
 				Interlocked.Increment(ref Module1.InitializationCount);
-				flag = true;
+				counted = true;
 			}
-			InitializeLanguageSupport(b);
+			InitializeLanguageSupport(languageSupport);
 		}
 		catch (Exception obj)
 		{
 			// Unload handling runs only when InitializationCount was actually incremented.
-			if (flag)
+			if (counted)
 			{
-				HandleUnloadFailure(b, obj);
+				HandleUnloadFailure(languageSupport, obj);
 			}
-			ThrowModuleLoadExceptionWithInner(GetHandleMessage((NativeModulePointer*)b), obj);
+			ThrowModuleLoadExceptionWithInner(GetHandleMessage((NativeModulePointer*)languageSupport), obj);
 		}
 		catch
 		{
 			// This also catches throws that are not Exception objects, such as those from native
 			// code, so there is no inner exception to pass.
-			if (flag)
+			if (counted)
 			{
-				HandleUnloadFailure(b, null);
+				HandleUnloadFailure(languageSupport, null);
 			}
-			ThrowModuleLoadExceptionWithInner(GetHandleMessage((NativeModulePointer*)b), null);
+			ThrowModuleLoadExceptionWithInner(GetHandleMessage((NativeModulePointer*)languageSupport), null);
 		}
 	}
 
 	/// <summary>
-	/// Writes a new GCHandle with no target into the first 8 bytes at b. FreeHandleSlot must
+	/// Writes a new GCHandle with no target into the first 8 bytes at slot. FreeHandleSlot must
 	/// release it.
 	/// </summary>
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static NativeModulePointer* AllocateHandleSlot(NativeModulePointer* b)
+	internal unsafe static NativeModulePointer* AllocateHandleSlot(NativeModulePointer* slot)
 	{
 		IntPtr handle = (IntPtr)GCHandle.Alloc(null);
-		*(long*)b = handle.ToInt64();
-		return b;
+		*(long*)slot = handle.ToInt64();
+		return slot;
 	}
 
 	/// <summary>
@@ -77,12 +77,11 @@ internal partial class Module1
 	/// </summary>
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeHandleSlot(NativeModulePointer* b)
+	internal unsafe static void FreeHandleSlot(NativeModulePointer* slot)
 	{
-		IntPtr ptr = new IntPtr(*(long*)b);
-		GCHandle gCHandle = (GCHandle)ptr;
-		gCHandle.Free();
-		*(long*)b = 0L;
+		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
+		handle.Free();
+		*(long*)slot = 0L;
 	}
 
 	/// <summary>
@@ -90,20 +89,18 @@ internal partial class Module1
 	/// </summary>
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static NativeModulePointer* SetHandleMessage(NativeModulePointer* b, string t)
+	internal unsafe static NativeModulePointer* SetHandleMessage(NativeModulePointer* slot, string message)
 	{
-		IntPtr ptr = new IntPtr(*(long*)b);
-		GCHandle gCHandle = (GCHandle)ptr;
-		gCHandle.Target = t;
-		return b;
+		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
+		handle.Target = message;
+		return slot;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static string GetHandleMessage(NativeModulePointer* b)
+	internal unsafe static string GetHandleMessage(NativeModulePointer* slot)
 	{
-		IntPtr ptr = new IntPtr(*(long*)b);
-		GCHandle gCHandle = (GCHandle)ptr;
-		return (string)gCHandle.Target;
+		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
+		return (string)handle.Target;
 	}
 
 	/// <summary>
@@ -135,16 +132,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IsLockObjectSet()
 	{
-		int result;
-		if (GetLockObject() == null)
-		{
-			result = 0;
-		}
-		else
-		{
-			result = 1;
-		}
-		return (byte)result != 0;
+		return GetLockObject() != null;
 	}
 
 	/// <summary>
@@ -243,12 +231,11 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static int _initatexit_m()
 	{
-		bool flag = true;
 		int result = 0;
-		if (EnsureLockObject() == flag)
+		if (EnsureLockObject())
 		{
-			IntPtr intPtr = Marshal.AllocHGlobal(256);
-			_onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+			IntPtr list = Marshal.AllocHGlobal(256);
+			_onexitbegin_m = (delegate*<void>*)EncodePointer(list.ToPointer());
 			_onexitend_m = _onexitbegin_m;
 			_exit_list_size_m = 32uL;
 			result = 1;
@@ -261,11 +248,10 @@ internal partial class Module1
 	internal unsafe static int _initatexit_app_domain()
 	{
 		// Unlike _initatexit_m, this returns 1 even when the list was not set up.
-		bool flag = true;
-		if (EnsureLockObject() == flag)
+		if (EnsureLockObject())
 		{
-			IntPtr intPtr = Marshal.AllocHGlobal(256);
-			__onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+			IntPtr list = Marshal.AllocHGlobal(256);
+			__onexitbegin_app_domain = (delegate*<void>*)EncodePointer(list.ToPointer());
 			__onexitend_app_domain = __onexitbegin_app_domain;
 			__exit_list_size_app_domain = 32uL;
 		}
@@ -275,7 +261,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static ModuleHandle GetThisModuleHandle()
 	{
-		return typeof(c.ThisModule).Module.ModuleHandle;
+		return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
 	}
 
 	/// <summary>

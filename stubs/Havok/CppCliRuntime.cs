@@ -3,7 +3,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace c
+namespace CrtImplementationDetails
 {
     /// <summary>
     /// The module's language-support block; its first word is the handle slot of Module1.AllocateHandleSlot.
@@ -43,7 +43,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Sets up both on-exit lists.
     /// </summary>
-    internal static void InitializeLanguageSupport(c.LanguageSupport* b)
+    internal static void InitializeLanguageSupport(CrtImplementationDetails.LanguageSupport* languageSupport)
     {
         _initatexit_m();
         _initatexit_app_domain();
@@ -52,7 +52,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Undoes the load's count after a failed initialization.
     /// </summary>
-    internal static void HandleUnloadFailure(c.LanguageSupport* b, object exception)
+    internal static void HandleUnloadFailure(CrtImplementationDetails.LanguageSupport* languageSupport, object exception)
     {
         System.Threading.Interlocked.Decrement(ref InitializationCount);
     }
