@@ -15,11 +15,11 @@ namespace Havok
         }
 
         public event MotorCallback OnMotorCallback;
-        protected void raise_OnMotorCallback( HkCallbackConstraintMotor p0, HkConstraintMotorInput p1, HkConstraintMotorOutput p2 )
+        protected void raise_OnMotorCallback( HkCallbackConstraintMotor motor, HkConstraintMotorInput input, HkConstraintMotorOutput output )
         {
             MotorCallback handler = OnMotorCallback;
             if( handler != null ) {
-                handler( p0, p1, p2 );
+                handler( motor, input, output );
             }
         }
 

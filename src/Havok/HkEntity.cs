@@ -45,29 +45,29 @@ namespace Havok
         }
 
         public event HkEntityHandler Activated;
-        protected void raise_Activated(HkEntity p0)
+        protected void raise_Activated(HkEntity entity)
         {
             HkEntityHandler handler = Activated;
             if( handler != null ) {
-                handler(p0);
+                handler(entity);
             }
         }
 
         public event HkEntityHandler Deactivated;
-        protected void raise_Deactivated(HkEntity p0)
+        protected void raise_Deactivated(HkEntity entity)
         {
             HkEntityHandler handler = Deactivated;
             if( handler != null ) {
-                handler(p0);
+                handler(entity);
             }
         }
 
         public event ContactPointEventHandler ContactPointCallback;
-        protected void raise_ContactPointCallback(ref HkContactPointEvent p0)
+        protected void raise_ContactPointCallback(ref HkContactPointEvent e)
         {
             ContactPointEventHandler handler = ContactPointCallback;
             if( handler != null ) {
-                handler(ref p0);
+                handler(ref e);
             }
         }
 

@@ -33,9 +33,9 @@ namespace Havok
         /// path as explicit disposal.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 Module1.DestroyShapeBuffer(this.m_shapeBuffer);
             }
