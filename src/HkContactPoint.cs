@@ -14,15 +14,11 @@ public struct HkContactPoint
     {
         get
         {
-            hkVector4* hkVector = Module1.GetContactPosition(m_native);
-            HkVector4Wrapper wrapper = new HkVector4Wrapper(hkVector);
-            Vector3 vector = wrapper;
-            return vector;
+            return new HkVector4Wrapper(Module1.GetContactPosition(m_native));
         }
         set
         {
-            hkVector4* vectorPtr = Module1.GetContactPosition(m_native);
-            Module1.CopyFromVector(ref value, vectorPtr);
+            Module1.CopyFromVector(ref value, Module1.GetContactPosition(m_native));
         }
     }
 
@@ -34,16 +30,11 @@ public struct HkContactPoint
     {
         get
         {
-            hkVector4* hkVector = Module1.GetContactNormal(m_native);
-            HkVector4Wrapper wrapper = new HkVector4Wrapper(hkVector);
-            Vector4 vector = wrapper;
-            return vector;
-
+            return new HkVector4Wrapper(Module1.GetContactNormal(m_native));
         }
         set
         {
-            hkVector4* nativeData = Module1.GetWritableContactNormal(m_native);
-            Module1.CopyFromVector(ref value, nativeData);
+            Module1.CopyFromVector(ref value, Module1.GetWritableContactNormal(m_native));
         }
     }
 
@@ -54,10 +45,7 @@ public struct HkContactPoint
     {
         get
         {
-            hkVector4* hkVector = Module1.GetContactNormal(m_native);
-            HkVector4Wrapper wrapper = new HkVector4Wrapper(hkVector);
-            Vector3 vector = wrapper;
-            return vector;
+            return new HkVector4Wrapper(Module1.GetContactNormal(m_native));
         }
     }
 
@@ -68,8 +56,7 @@ public struct HkContactPoint
     {
         get
         {
-            var dist = Module1.GetContactDistance(m_native);
-            return dist;
+            return Module1.GetContactDistance(m_native);
         }
         set
         {

@@ -14,8 +14,7 @@ public struct HkContactPointProperties
     {
         get
         {
-            var impulse = Module1.GetImpulseApplied((hkpSolverResults*)m_native);
-            return impulse;
+            return Module1.GetImpulseApplied((hkpSolverResults*)m_native);
         }
     }
 
@@ -24,8 +23,7 @@ public struct HkContactPointProperties
         get
         {
             // Each read calls into native code; nothing is cached.
-            var wasUsed = Module1.GetContactWasUsed(m_native);
-            return wasUsed;
+            return Module1.GetContactWasUsed(m_native);
         }
     }
 }

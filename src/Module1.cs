@@ -121,8 +121,7 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe HkVector4Wrapper ToVRage(hkVector4* hkVector) {
-        var result = new HkVector4Wrapper(hkVector);
-        return result;
+        return new HkVector4Wrapper(hkVector);
     }
     /// <summary>
     /// Starts from Identity so that the fourth row and column are well defined after only the 3x3
@@ -143,11 +142,9 @@ internal partial class Module1 {
         var outQuaternion = default(VRageMath.Quaternion);
         ToVRage(rotation, ref outQuaternion);
         VRageMath.Matrix matrix = VRageMath.Matrix.CreateFromQuaternion(outQuaternion);
-        var scaleVector = new HkVector4Wrapper(GetQsScale(transform));
-        VRageMath.Vector3 scale = scaleVector;
+        VRageMath.Vector3 scale = new HkVector4Wrapper(GetQsScale(transform));
         result = VRageMath.Matrix.CreateScale(scale) * matrix;
-        var pos = new HkVector4Wrapper(GetQsTranslation(transform));
-        VRageMath.Vector3 translation = pos;
+        VRageMath.Vector3 translation = new HkVector4Wrapper(GetQsTranslation(transform));
         result.Translation = translation;
     }
     internal static unsafe VRageMath.Matrix ToVRage(hkQsTransform* transform) {
@@ -616,8 +613,7 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe HkVector4Wrapper ToVRageB(hkVector4* hkVector) {
-        var result = new HkVector4Wrapper(hkVector);
-        return result;
+        return new HkVector4Wrapper(hkVector);
     }
     internal static unsafe VRageMath.Matrix ToVRageB(hkMatrix3* hkMatrix) {
         VRageMath.Matrix result = VRageMath.Matrix.Identity;
@@ -670,8 +666,7 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe HkVector4Wrapper ToVRageC(hkVector4* hkVector) {
-        var result = new HkVector4Wrapper(hkVector);
-        return result;
+        return new HkVector4Wrapper(hkVector);
     }
     internal static unsafe VRageMath.Matrix ToVRageC(hkMatrix3* hkMatrix) {
         VRageMath.Matrix result = VRageMath.Matrix.Identity;
@@ -724,8 +719,7 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe HkVector4Wrapper ToVRageD(hkVector4* hkVector) {
-        var result = new HkVector4Wrapper(hkVector);
-        return result;
+        return new HkVector4Wrapper(hkVector);
     }
     internal static unsafe VRageMath.Matrix ToVRageD(hkMatrix3* hkMatrix) {
         VRageMath.Matrix result = VRageMath.Matrix.Identity;
@@ -758,12 +752,7 @@ internal partial class Module1 {
     /// 'x.cpp', line: 10". Debug.Fail only shows them in debug builds.
     /// </summary>
     internal static unsafe void DebugFail(hkError.Message m, int id, sbyte* description, sbyte* file, int line) {
-        object[] arr = new object[4];
-        arr[0] = ((MessageType)m).ToString();
-        arr[1] = id;
-        arr[2] = System.Environment.NewLine;
-        arr[3] = new string(description);
-        string message = string.Format("{0}: {1}{2}{3}", arr);
+        string message = string.Format("{0}: {1}{2}{3}", ((MessageType)m).ToString(), id, System.Environment.NewLine, new string(description));
         string detailedMessage = string.Format("File '{0}', line: {1}", new string(file), line);
         System.Diagnostics.Debug.Fail(message, detailedMessage);
     }

@@ -18,22 +18,22 @@ public class HkAccelerationInfo : IDisposable
 	public unsafe HkAccelerationInfo()
 	{
 		// Allocates 80 bytes and constructs in place.
-		global::hkpKeyFrameUtility.AccelerationInfo* ptr = (global::hkpKeyFrameUtility.AccelerationInfo*)(void*)Module1.hkpKeyFrameUtility_AccelerationInfo_New(80uL);
+		global::hkpKeyFrameUtility.AccelerationInfo* memory = (global::hkpKeyFrameUtility.AccelerationInfo*)Module1.hkpKeyFrameUtility_AccelerationInfo_New(80uL);
 		bool constructed = false;
-		global::hkpKeyFrameUtility.AccelerationInfo* value;
+		global::hkpKeyFrameUtility.AccelerationInfo* info;
 		try
 		{
-			value = ((ptr == null) ? null : Module1.hkpKeyFrameUtility_AccelerationInfo_Ctor(ptr));
+			info = ((memory == null) ? null : Module1.hkpKeyFrameUtility_AccelerationInfo_Ctor(memory));
 			constructed = true;
 		}
 		finally
 		{
 			if (!constructed)
 			{
-				Module1.hkpKeyFrameUtility_AccelerationInfo_Delete((void*)ptr, 80uL);
+				Module1.hkpKeyFrameUtility_AccelerationInfo_Delete(memory, 80uL);
 			}
 		}
-		Native = value;
+		Native = info;
 	}
 
 	private unsafe void Destroy()
@@ -41,7 +41,7 @@ public class HkAccelerationInfo : IDisposable
 		// Native is nulled once the block is freed, so a second Dispose does nothing.
 		if (Native != null)
 		{
-			Module1.hkpKeyFrameUtility_AccelerationInfo_Delete((void*)Native, 80uL);
+			Module1.hkpKeyFrameUtility_AccelerationInfo_Delete(Native, 80uL);
 			Native = null;
 		}
 	}
@@ -50,14 +50,12 @@ public class HkAccelerationInfo : IDisposable
     {
         get
         {
-            HkVector4Wrapper hkVector4Wrapper = new HkVector4Wrapper((global::hkVector4f*)(void*)Native);
-            HkVector4Wrapper arg = hkVector4Wrapper;
-            return arg;
+            return new HkVector4Wrapper((global::hkVector4f*)Native);
         }
         set
         {
             // Writes the value into the vector at the start of the native block.
-            Module1.hkVector4f_Set(ref value, (global::hkVector4f*)(void*)Native);
+            Module1.hkVector4f_Set(ref value, (global::hkVector4f*)Native);
         }
     }
 

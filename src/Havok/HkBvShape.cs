@@ -12,41 +12,39 @@ namespace Havok
         {
             // 56 is the byte size requested for the native shape. FreeBvShapeMemory must receive
             // the same size.
-            hkpBvShape* value = (hkpBvShape*)(void*)Module1.AllocateBvShapeMemory(56UL);
-            bool flag = false;
-            hkpBvShape* array;
-            // If InitBvShape throws, flag is still false, so the block is freed before the
+            hkpBvShape* memory = (hkpBvShape*)Module1.AllocateBvShapeMemory(56UL);
+            bool constructed = false;
+            hkpBvShape* shape;
+            // If InitBvShape throws, constructed is still false, so the block is freed before the
             // exception is rethrown.
             try {
-                if (value != null)
+                if (memory != null)
                 {
-                    hkpShape* value2 = childShape.Native;
-                    hkpShape* value3 = boundingVolumeShape.Native;
-                    array = Module1.InitBvShape(value, value3, value2);
+                    shape = Module1.InitBvShape(memory, boundingVolumeShape.Native, childShape.Native);
                 }
                 else
                 {
                     // A failed allocation yields a null Base instead of an exception.
-                    array = null;
+                    shape = null;
                 }
-                flag = true;
+                constructed = true;
             } catch {
-                if (!flag)
-                    Module1.FreeBvShapeMemory(value, 56UL);
+                if (!constructed)
+                    Module1.FreeBvShapeMemory(memory, 56UL);
                 throw;
             }
-            Base = new HkShape((hkpShape*)array);
+            Base = new HkShape((hkpShape*)shape);
             // Only TakeOwnership changes the reference counts of the two given shapes.
             if (policy == HkReferencePolicy.TakeOwnership)
             {
-                Module1.RemoveReference((hkReferencedObject*)(void*)boundingVolumeShape.Native);
-                Module1.RemoveReference((hkReferencedObject*)(void*)childShape.Native);
+                Module1.RemoveReference((hkReferencedObject*)boundingVolumeShape.Native);
+                Module1.RemoveReference((hkReferencedObject*)childShape.Native);
             }
         }
 
         public unsafe HkBvShape(hkpBvShape* shape)
         {
-            Base = new HkShape((hkpShape*)(void*)shape);
+            Base = new HkShape((hkpShape*)shape);
         }
 
         public static implicit operator HkShape(HkBvShape shape)

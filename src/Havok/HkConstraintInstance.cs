@@ -35,15 +35,15 @@ namespace Havok
                 // The 224-byte block is constructed in place. If the ctor throws, the block is
                 // freed with the same size. A null allocation leaves m_referencedObject null and
                 // throws nothing.
-                var mem = (hkpFixedConstraintData*)StaticWrapper.hkpFixedConstraintData_alloc( 224UL );
-                var res = false;
+                var memory = (hkpFixedConstraintData*)StaticWrapper.hkpFixedConstraintData_alloc( 224UL );
+                var constructed = false;
                 try {
-                    m_referencedObject = mem != null ? (hkReferencedObject*)StaticWrapper.hkpFixedConstraintData_ctor( mem ) : null;
-                    res = true;
+                    m_referencedObject = memory != null ? (hkReferencedObject*)StaticWrapper.hkpFixedConstraintData_ctor( memory ) : null;
+                    constructed = true;
                 }
                 finally {
-                    if( !res ) {
-                        StaticWrapper.hkpFixedConstraintData_free( mem, 224UL );
+                    if( !constructed ) {
+                        StaticWrapper.hkpFixedConstraintData_free( memory, 224UL );
                     }
                 }
 
@@ -69,15 +69,15 @@ namespace Havok
             try {
                 // Same pattern as the fixed data: 224 bytes in, the same 224 bytes out on a failed
                 // ctor.
-                var mem = (hkpHingeConstraintData*)StaticWrapper.hkpHingeConstraintData_alloc( 224UL );
-                var res = false;
+                var memory = (hkpHingeConstraintData*)StaticWrapper.hkpHingeConstraintData_alloc( 224UL );
+                var constructed = false;
                 try {
-                    m_referencedObject = mem != null ? (hkReferencedObject*)StaticWrapper.hkpHingeConstraintData_ctor( mem ) : null;
-                    res = true;
+                    m_referencedObject = memory != null ? (hkReferencedObject*)StaticWrapper.hkpHingeConstraintData_ctor( memory ) : null;
+                    constructed = true;
                 }
                 finally {
-                    if( !res ) {
-                        StaticWrapper.hkpHingeConstraintData_free( mem, 224UL );
+                    if( !constructed ) {
+                        StaticWrapper.hkpHingeConstraintData_free( memory, 224UL );
                     }
                 }
 

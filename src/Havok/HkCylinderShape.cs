@@ -21,7 +21,7 @@ namespace Havok
         /// </summary>
         public unsafe HkCylinderShape(hkpCylinderShape* shape)
         {
-            Base = new HkShape((hkpShape*)((void*)shape));
+            Base = new HkShape((hkpShape*)shape);
         }
 
         public static implicit operator HkShape(HkCylinderShape shape)

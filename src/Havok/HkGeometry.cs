@@ -85,8 +85,7 @@ namespace Havok
 
         public unsafe Vector3 GetVertex(int vertexIndex)
         {
-            var a = new HkVector4Wrapper(Module1.GetGeometryVertex((NativeGeometry*)this.m_native, vertexIndex));
-            return a;
+            return new HkVector4Wrapper(Module1.GetGeometryVertex((NativeGeometry*)this.m_native, vertexIndex));
         }
 
         public unsafe int VertexCount

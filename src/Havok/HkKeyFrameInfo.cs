@@ -18,22 +18,22 @@ public class HkKeyFrameInfo : IDisposable
 	public unsafe HkKeyFrameInfo()
     {
 		// Allocates 64 bytes and constructs in place.
-		global::hkpKeyFrameUtility.KeyFrameInfo* ptr = (global::hkpKeyFrameUtility.KeyFrameInfo*)(void*)Module1.hkpKeyFrameUtility_KeyFrameInfo_New(64uL);
+		global::hkpKeyFrameUtility.KeyFrameInfo* memory = (global::hkpKeyFrameUtility.KeyFrameInfo*)Module1.hkpKeyFrameUtility_KeyFrameInfo_New(64uL);
 		bool constructed = false;
-		global::hkpKeyFrameUtility.KeyFrameInfo* value;
+		global::hkpKeyFrameUtility.KeyFrameInfo* info;
 		try
 		{
-			value = ((ptr == null) ? null : Module1.hkpKeyFrameUtility_KeyFrameInfo_Ctor(ptr));
+			info = ((memory == null) ? null : Module1.hkpKeyFrameUtility_KeyFrameInfo_Ctor(memory));
 			constructed = true;
 		}
 		finally
 		{
 			if (!constructed)
 			{
-				Module1.hkpKeyFrameUtility_KeyFrameInfo_Delete((void*)ptr, 64uL);
+				Module1.hkpKeyFrameUtility_KeyFrameInfo_Delete(memory, 64uL);
 			}
 		}
-		Native = value;
+		Native = info;
 	}
 
 	private unsafe void Destroy()
@@ -41,7 +41,7 @@ public class HkKeyFrameInfo : IDisposable
 		// Native is nulled once the block is freed, so a second Dispose does nothing.
 		if (Native != null)
 		{
-			Module1.hkpKeyFrameUtility_KeyFrameInfo_Delete((void*)Native, 64uL);
+			Module1.hkpKeyFrameUtility_KeyFrameInfo_Delete(Native, 64uL);
 			Native = null;
 		}
 	}
@@ -50,14 +50,12 @@ public class HkKeyFrameInfo : IDisposable
     {
         get
         {
-            HkVector4Wrapper hkVector4Wrapper = new HkVector4Wrapper((global::hkVector4f*)(void*)Native);
-            HkVector4Wrapper arg = hkVector4Wrapper;
-            return arg;
+            return new HkVector4Wrapper((global::hkVector4f*)Native);
         }
         set
         {
             // Writes all four components into the native vector at the start of the block.
-            Module1.hkVector4f_Set(ref value, (global::hkVector4f*)(void*)Native);
+            Module1.hkVector4f_Set(ref value, (global::hkVector4f*)Native);
         }
     }
 

@@ -17,7 +17,7 @@ public class HkLinearClearanceConstraintData : HkConstraintData
     /// </summary>
     private HkConstraintMotor m_motor;
 
-    internal unsafe global::hkpLinearClearanceConstraintData* Native => (global::hkpLinearClearanceConstraintData*)(void*)m_referencedObject;
+    internal unsafe global::hkpLinearClearanceConstraintData* Native => (global::hkpLinearClearanceConstraintData*)m_referencedObject;
 
     public unsafe HkLinearClearanceConstraintData()
     {
@@ -26,12 +26,12 @@ public class HkLinearClearanceConstraintData : HkConstraintData
         {
             // Allocates the raw 320 bytes first and constructs in place, so a throwing constructor
             // can still release the block by the same size.
-            global::hkpLinearClearanceConstraintData* ptr = (global::hkpLinearClearanceConstraintData*)(void*)Module1.hkpLinearClearanceConstraintData_New(320uL);
+            global::hkpLinearClearanceConstraintData* memory = (global::hkpLinearClearanceConstraintData*)Module1.hkpLinearClearanceConstraintData_New(320uL);
             bool constructed = false;
-            global::hkpLinearClearanceConstraintData* value;
+            global::hkpLinearClearanceConstraintData* data;
             try
             {
-                value = ((ptr == null) ? null : Module1.hkpLinearClearanceConstraintData_Ctor(ptr));
+                data = ((memory == null) ? null : Module1.hkpLinearClearanceConstraintData_Ctor(memory));
                 constructed = true;
             }
             finally
@@ -40,10 +40,10 @@ public class HkLinearClearanceConstraintData : HkConstraintData
                 // not leak, then the exception keeps propagating.
                 if (!constructed)
                 {
-                    Module1.hkpLinearClearanceConstraintData_Delete((void*)ptr, 320uL);
+                    Module1.hkpLinearClearanceConstraintData_Delete(memory, 320uL);
                 }
             }
-            m_referencedObject = (hkReferencedObject*)value;
+            m_referencedObject = (hkReferencedObject*)data;
             succeeded = true;
         }
         finally
@@ -59,18 +59,18 @@ public class HkLinearClearanceConstraintData : HkConstraintData
 
     public unsafe void SetLimits(float min0, float max0, float min1, float max1, float min2, float max2)
     {
-        Module1.hkpLinearClearanceConstraintData_SetLimits((global::hkpLinearClearanceConstraintData*)(void*)m_referencedObject, min0, max0, min1, max1, min2, max2);
+        Module1.hkpLinearClearanceConstraintData_SetLimits(Native, min0, max0, min1, max1, min2, max2);
     }
 
     public unsafe float MaxFrictionForce
     {
         get
         {
-            return Module1.hkpLinearClearanceConstraintData_GetMaxFrictionForce((global::hkpLinearClearanceConstraintData*)(void*)m_referencedObject);
+            return Module1.hkpLinearClearanceConstraintData_GetMaxFrictionForce(Native);
         }
         set
         {
-            Module1.hkpLinearClearanceConstraintData_SetMaxFrictionForce((global::hkpLinearClearanceConstraintData*)(void*)m_referencedObject, value);
+            Module1.hkpLinearClearanceConstraintData_SetMaxFrictionForce(Native, value);
         }
     }
 
@@ -78,11 +78,11 @@ public class HkLinearClearanceConstraintData : HkConstraintData
     {
         get
         {
-            return Module1.hkpLinearClearanceConstraintData_GetTargetPosition((global::hkpLinearClearanceConstraintData*)(void*)m_referencedObject);
+            return Module1.hkpLinearClearanceConstraintData_GetTargetPosition(Native);
         }
         set
         {
-            Module1.hkpLinearClearanceConstraintData_SetTargetPosition((global::hkpLinearClearanceConstraintData*)(void*)m_referencedObject, value);
+            Module1.hkpLinearClearanceConstraintData_SetTargetPosition(Native, value);
         }
     }
 
@@ -100,13 +100,13 @@ public class HkLinearClearanceConstraintData : HkConstraintData
             // the native side.
             if (value != null)
             {
-                nativeMotor = (global::hkpConstraintMotor*)(void*)value.m_referencedObject;
+                nativeMotor = (global::hkpConstraintMotor*)value.m_referencedObject;
             }
             else
             {
                 nativeMotor = null;
             }
-            Module1.hkpLinearClearanceConstraintData_SetMotor((global::hkpLinearClearanceConstraintData*)(void*)m_referencedObject, nativeMotor);
+            Module1.hkpLinearClearanceConstraintData_SetMotor(Native, nativeMotor);
         }
     }
 
@@ -115,6 +115,6 @@ public class HkLinearClearanceConstraintData : HkConstraintData
     /// </summary>
     public unsafe void SetMotorEnabled(HkConstraint constraint, [MarshalAs(UnmanagedType.U1)] bool enabled)
     {
-        Module1.setMotorEnabled((global::hkpLinearClearanceConstraintData*)(void*)m_referencedObject, (global::hkpConstraintInstance*)(void*)constraint.m_referencedObject, enabled);
+        Module1.setMotorEnabled(Native, (global::hkpConstraintInstance*)constraint.m_referencedObject, enabled);
     }
 }

@@ -14,7 +14,7 @@ public class HkPointToPathConstraintData : HkConstraintData
 	}
 
 	/// <summary>
-	/// Never assigned in the shown code.
+	/// Never assigned.
 	/// </summary>
 	private HkConstraintMotor m_motor;
 
@@ -23,10 +23,10 @@ public class HkPointToPathConstraintData : HkConstraintData
         m_referencedObject = (hkReferencedObject*)Module1.hkpPointToPathConstraintData_Ctor((global::hkpPointToPathConstraintData*)Module1.AllocateMemory(208uL));
     }
 
-    internal unsafe global::hkpPointToPathConstraintData* Native => (global::hkpPointToPathConstraintData*)(void*)m_referencedObject;
+    internal unsafe global::hkpPointToPathConstraintData* Native => (global::hkpPointToPathConstraintData*)m_referencedObject;
 
     public unsafe void SetOrientationType(Orientation orientation)
     {
-    	Module1.hkpPointToPathConstraintData_SetOrientationType((global::hkpPointToPathConstraintData*)(void*)m_referencedObject, (global::hkpPointToPathConstraintData.OrientationConstraintType)orientation);
+    	Module1.hkpPointToPathConstraintData_SetOrientationType(Native, (global::hkpPointToPathConstraintData.OrientationConstraintType)orientation);
     }
 }

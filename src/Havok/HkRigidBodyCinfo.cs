@@ -14,26 +14,26 @@ namespace Havok
 		public unsafe HkRigidBodyCinfo()
 		  {
 			// 224 bytes are allocated, and the same size must be passed to FreeCinfoMemory.
-			hkpRigidBodyCinfo* value = (hkpRigidBodyCinfo*)Module1.AllocateCinfoMemory(224UL);
-			bool flag = false;
+			hkpRigidBodyCinfo* memory = (hkpRigidBodyCinfo*)Module1.AllocateCinfoMemory(224UL);
+			bool constructed = false;
 			hkpRigidBodyCinfo* info;
 			try
 			{
-				if (value != null)
+				if (memory != null)
 				{
-					info = Module1.InitRigidBodyCinfo(value);
+					info = Module1.InitRigidBodyCinfo(memory);
 				}
 				else
 				{
 					// A failed allocation leaves m_info null, so GetNativeObject returns null.
 					info = null;
 				}
-				flag = true;
+				constructed = true;
 			}
 			catch
 			{
-				if (!flag)
-					Module1.FreeCinfoMemory(value, 224UL);
+				if (!constructed)
+					Module1.FreeCinfoMemory(memory, 224UL);
 				throw;
 			}
 			this.m_info = info;

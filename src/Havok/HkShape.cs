@@ -38,8 +38,7 @@ namespace Havok
 
         public static unsafe implicit operator HkShape(hkpShape* shape)
         {
-            HkShape hkShape = new HkShape(shape);
-            return hkShape;
+            return new HkShape(shape);
         }
 
         /// <summary>
@@ -49,8 +48,7 @@ namespace Havok
         {
             get
             {
-                HkShape hkShape = default(HkShape);
-                return hkShape;
+                return default(HkShape);
             }
         }
 
@@ -60,27 +58,27 @@ namespace Havok
         /// </summary>
         public unsafe void AddReference()
         {
-            Module1.IncrementReference((hkReferencedObject*)(void*)Native);
+            Module1.IncrementReference((hkReferencedObject*)Native);
         }
 
         public unsafe int ReferenceCount
         {
             get
             {
-                return Module1.GetReferenceCount((hkReferencedObject*)(void*)Native);
+                return Module1.GetReferenceCount((hkReferencedObject*)Native);
             }
         }
 
         public unsafe void RemoveReference()
         {
-            Module1.RemoveReference((hkReferencedObject*)(void*)Native);
+            Module1.RemoveReference((hkReferencedObject*)Native);
         }
 
         public unsafe HkShapeType ShapeType
         {
             get
             {
-                return (HkShapeType)Module1.GetShapeType((hkcdShape*)(void*)Native);
+                return (HkShapeType)Module1.GetShapeType((hkcdShape*)Native);
             }
         }
 
@@ -89,7 +87,7 @@ namespace Havok
         /// </summary>
         public unsafe bool HasSameNativeAs(HkShape other)
         {
-            return Native == other.Native ? true : false;
+            return Native == other.Native;
         }
     }
 }
@@ -129,8 +127,7 @@ namespace Havok
                 List<HkShape> list = new List<HkShape>();
                 while (m_key != -1)
                 {
-                    HkShape currentValue = CurrentValue;
-                    list.Add(currentValue);
+                    list.Add(CurrentValue);
                     Next();
                 }
 
@@ -167,16 +164,7 @@ namespace Havok
         {
             get
             {
-                int result;
-                if (m_key == -1)
-                {
-                    result = 0;
-                }
-                else
-                {
-                    result = 1;
-                }
-                return (byte)result != 0;
+                return m_key != -1;
             }
         }
     }
@@ -221,12 +209,12 @@ namespace Havok
 
         public unsafe HkListShape(HkShape[] shapes, int count, HkReferencePolicy policy)
         {
-            Base = new HkShape((hkpShape*)(void*)initShape(shapes, count, policy));
+            Base = new HkShape((hkpShape*)initShape(shapes, count, policy));
         }
 
         public unsafe HkListShape(hkpListShape* shape)
         {
-            Base = new HkShape((hkpShape*)(void*)shape);
+            Base = new HkShape((hkpShape*)shape);
         }
 
         public static implicit operator HkShape(HkListShape shape)
@@ -244,12 +232,12 @@ namespace Havok
         public readonly HkShape Base;
         public unsafe HkConvexShape(string fileName, int shapeIndex)
         {
-            Base = new HkShape((hkpShape*)(void*)GetConvexShapeFromCompoundShape(fileName, shapeIndex));
+            Base = new HkShape((hkpShape*)GetConvexShapeFromCompoundShape(fileName, shapeIndex));
         }
 
         public unsafe HkConvexShape(hkpConvexShape* shape)
         {
-            Base = new HkShape((hkpShape*)(void*)shape);
+            Base = new HkShape((hkpShape*)shape);
         }
 
         public static implicit operator HkShape(HkConvexShape shape)
@@ -273,12 +261,12 @@ namespace Havok
 
         public unsafe HkBvCompressedMeshShape(HkGeometry geometry, List<HkConvexShape> shapes, List<Matrix> transforms, HkWeldingType weldingType)
         {
-            Base = new HkShape((hkpShape*)(void*)initShape(geometry, shapes, transforms, weldingType));
+            Base = new HkShape((hkpShape*)initShape(geometry, shapes, transforms, weldingType));
         }
 
         public unsafe HkBvCompressedMeshShape(hkpBvCompressedMeshShape* shape)
         {
-            Base = new HkShape((hkpShape*)(void*)shape);
+            Base = new HkShape((hkpShape*)shape);
         }
 
         public static implicit operator HkShape(HkBvCompressedMeshShape shape)

@@ -10,7 +10,7 @@ public class HkTriggerVolume : HkReferenceObject
 	/// </summary>
 	private TriggerVolumeEvents m_events;
 
-	internal unsafe global::HkTriggerVolumeNative* Native => (global::HkTriggerVolumeNative*)(void*)m_referencedObject;
+	internal unsafe global::HkTriggerVolumeNative* Native => (global::HkTriggerVolumeNative*)m_referencedObject;
 
 	/// <summary>
 	/// Makes the engine trigger volume on triggerBody; the engine reports bodies entering and
@@ -50,7 +50,7 @@ public class HkTriggerVolume : HkReferenceObject
         {
     		// Reads the native overlap list as it stands; call UpdateOverlaps first to bring it up
     		// to date.
-    		return Module1.hkArray_GetSize(Module1.hkpTriggerVolume_GetOverlappingBodies((global::hkpTriggerVolume*)(void*)m_referencedObject));
+    		return Module1.hkArray_GetSize(Module1.hkpTriggerVolume_GetOverlappingBodies((global::hkpTriggerVolume*)m_referencedObject));
         }
 	}
 
@@ -58,12 +58,12 @@ public class HkTriggerVolume : HkReferenceObject
     {
     	// Reads the element as a raw pointer and wraps it; index is not range-checked here, so
     	// keep it below OverlappedBodyCount.
-    	return HkRigidBody.FromNative(*(nint*)Module1.hkArray_GetAt(Module1.hkpTriggerVolume_GetOverlappingBodies((global::hkpTriggerVolume*)(void*)m_referencedObject), index));
+    	return HkRigidBody.FromNative(*(nint*)Module1.hkArray_GetAt(Module1.hkpTriggerVolume_GetOverlappingBodies((global::hkpTriggerVolume*)m_referencedObject), index));
     }
 
     public unsafe void UpdateOverlaps()
     {
-    	Module1.hkpTriggerVolume_UpdateOverlaps((global::hkpTriggerVolume*)(void*)m_referencedObject);
+    	Module1.hkpTriggerVolume_UpdateOverlaps((global::hkpTriggerVolume*)m_referencedObject);
     }
 
     [HandleProcessCorruptedStateExceptions]

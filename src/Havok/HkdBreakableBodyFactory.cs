@@ -8,34 +8,33 @@ public class HkdCreateBodyInput
 
     public unsafe HkdCreateBodyInput()
 	{
-		// Allocates 96 bytes and constructs in place; nothing frees this block in the shown class.
-		global::hkdBreakableBodyFactory.CreateBodyInput* ptr = (global::hkdBreakableBodyFactory.CreateBodyInput*)(void*)Module1.hkdBreakableBodyFactory_CreateBodyInput_New(96uL);
+		// Allocates 96 bytes and constructs in place; nothing frees this block.
+		global::hkdBreakableBodyFactory.CreateBodyInput* memory = (global::hkdBreakableBodyFactory.CreateBodyInput*)Module1.hkdBreakableBodyFactory_CreateBodyInput_New(96uL);
 		bool constructed = false;
-		global::hkdBreakableBodyFactory.CreateBodyInput* value;
+		global::hkdBreakableBodyFactory.CreateBodyInput* input;
 		try
 		{
-			value = ((ptr == null) ? null : Module1.hkdBreakableBodyFactory_CreateBodyInput_Ctor(ptr));
+			input = ((memory == null) ? null : Module1.hkdBreakableBodyFactory_CreateBodyInput_Ctor(memory));
 			constructed = true;
 		}
 		finally
 		{
 			if (!constructed)
 			{
-				Module1.hkdBreakableBodyFactory_CreateBodyInput_Delete((void*)ptr, 96uL);
+				Module1.hkdBreakableBodyFactory_CreateBodyInput_Delete(memory, 96uL);
 			}
 		}
-		Native = value;
+		Native = input;
 	}
 
     public unsafe Matrix ParentTransform
     {
         get
         {
-            global::hkdBreakableBodyFactory.CreateBodyInput* native = Native;
             // Starts from identity so the result is defined even before the native transform is
             // copied in.
             Matrix result = Matrix.Identity;
-            Module1.hkTransformf_ToMatrix((global::hkTransformf*)(void*)native, ref result);
+            Module1.hkTransformf_ToMatrix((global::hkTransformf*)Native, ref result);
             return result;
         }
 		// Setting this has no effect.
@@ -68,5 +67,5 @@ public class HkdBreakableBodyFactory : HkReferenceObject
 		}
 	}
 
-    internal unsafe global::hkdBreakableBodyFactory* Native => (global::hkdBreakableBodyFactory*)(void*)m_referencedObject;
+    internal unsafe global::hkdBreakableBodyFactory* Native => (global::hkdBreakableBodyFactory*)m_referencedObject;
 }

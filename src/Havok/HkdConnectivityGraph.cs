@@ -34,9 +34,7 @@ public class HkdConnectivityGraph : HkReferenceObject
             get
             {
                 // The pivot is read from the start of the native edge infos.
-                HkVector4Wrapper hkVector4Wrapper = new HkVector4Wrapper((global::hkVector4f*)(void*)Native);
-                HkVector4Wrapper arg = hkVector4Wrapper;
-                return arg;
+                return new HkVector4Wrapper((global::hkVector4f*)Native);
             }
         }
 	}
@@ -124,9 +122,7 @@ public class HkdConnectivityGraph : HkReferenceObject
             get
             {
                 // The centre of mass is read from the start of the native node.
-                HkVector4Wrapper hkVector4Wrapper = new HkVector4Wrapper((global::hkVector4f*)(void*)Native);
-                HkVector4Wrapper arg = hkVector4Wrapper;
-                return arg;
+                return new HkVector4Wrapper((global::hkVector4f*)Native);
             }
         }
     }
@@ -201,7 +197,7 @@ public class HkdConnectivityGraph : HkReferenceObject
         }
     }
 
-	internal unsafe global::hkdConnectivityGraph* Native => (global::hkdConnectivityGraph*)(void*)m_referencedObject;
+	internal unsafe global::hkdConnectivityGraph* Native => (global::hkdConnectivityGraph*)m_referencedObject;
 
 	public unsafe HkdConnectivityGraph()
 	{
@@ -210,22 +206,22 @@ public class HkdConnectivityGraph : HkReferenceObject
 		{
 			// Allocates 160 bytes and constructs in place; the base is disposed if any step
 			// throws.
-			global::hkdConnectivityGraph* ptr = (global::hkdConnectivityGraph*)(void*)Module1.hkdConnectivityGraph_New(160uL);
+			global::hkdConnectivityGraph* memory = (global::hkdConnectivityGraph*)Module1.hkdConnectivityGraph_New(160uL);
 			bool constructed = false;
-			global::hkdConnectivityGraph* value;
+			global::hkdConnectivityGraph* graph;
 			try
 			{
-				value = ((ptr == null) ? null : Module1.hkdConnectivityGraph_Ctor(ptr));
+				graph = ((memory == null) ? null : Module1.hkdConnectivityGraph_Ctor(memory));
 				constructed = true;
 			}
 			finally
 			{
 				if (!constructed)
 				{
-					Module1.hkdConnectivityGraph_Delete((void*)ptr, 160uL);
+					Module1.hkdConnectivityGraph_Delete(memory, 160uL);
 				}
 			}
-			m_referencedObject = (hkReferencedObject*)value;
+			m_referencedObject = (hkReferencedObject*)graph;
 			succeeded = true;
 		}
 		finally
@@ -246,15 +242,13 @@ public class HkdConnectivityGraph : HkReferenceObject
 			tunnelingFactor = 0f;
 		}
 		// body must be non-null; its native pointer is read without a check.
-		global::hkdBreakableBody* value2 = (global::hkdBreakableBody*)body.m_referencedObject;
-		return Module1.hkdConnectivityGraph__Build((global::hkdConnectivityGraph*)(void*)m_referencedObject, value2, tunnelingFactor.Value);
+		return Module1.hkdConnectivityGraph__Build(Native, (global::hkdBreakableBody*)body.m_referencedObject, tunnelingFactor.Value);
 	}
 
 	public unsafe Node GetBranchNode(ref Branch b, int nodeIndex)
 	{
 		Node result = default(Node);
-		global::hkdConnectivityGraph* native = Native;
-		result.Native = Module1.hkdConnectivityGraph_GetBranchNode(native, b.Native, nodeIndex);
+		result.Native = Module1.hkdConnectivityGraph_GetBranchNode(Native, b.Native, nodeIndex);
         return result;
     }
 }

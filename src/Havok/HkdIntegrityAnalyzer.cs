@@ -45,23 +45,23 @@ public class HkdIntegrityAnalyzer
         /// </summary>
         public static unsafe Config Create()
 		{
-            global::hkdIntegrityAnalyzer.Config* ptr = (global::hkdIntegrityAnalyzer.Config*)(void*)Module1.hkdIntegrityAnalyzer_Config_New(48uL);
+            global::hkdIntegrityAnalyzer.Config* memory = (global::hkdIntegrityAnalyzer.Config*)Module1.hkdIntegrityAnalyzer_Config_New(48uL);
 			bool constructed = false;
-			global::hkdIntegrityAnalyzer.Config* value;
+			global::hkdIntegrityAnalyzer.Config* native;
 			try
 			{
-				value = ((ptr == null) ? null : Module1.hkdIntegrityAnalyzer_Config_Ctor(ptr));
+				native = ((memory == null) ? null : Module1.hkdIntegrityAnalyzer_Config_Ctor(memory));
 				constructed = true;
 			}
 			finally
 			{
 				if (!constructed)
 				{
-					Module1.hkdIntegrityAnalyzer_Config_Delete((void*)ptr, 48uL);
+					Module1.hkdIntegrityAnalyzer_Config_Delete(memory, 48uL);
 				}
 			}
 			Config result = default(Config);
-			result.Native = value;
+			result.Native = native;
 			return result;
         }
 
@@ -70,9 +70,7 @@ public class HkdIntegrityAnalyzer
             get
             {
                 // Reads the vector stored at the start of the native config.
-                HkVector4Wrapper hkVector4Wrapper = new HkVector4Wrapper((global::hkVector4f*)(void*)Native);
-                HkVector4Wrapper arg = hkVector4Wrapper;
-                return arg;
+                return new HkVector4Wrapper((global::hkVector4f*)Native);
             }
         }
 
@@ -81,7 +79,7 @@ public class HkdIntegrityAnalyzer
 			// Frees the native block and nulls Native, so calling Clear twice frees it once.
 			if (Native != null)
 			{
-				Module1.hkdIntegrityAnalyzer_Config_Delete((void*)Native, 48uL);
+				Module1.hkdIntegrityAnalyzer_Config_Delete(Native, 48uL);
 				Native = null;
 			}
         }
@@ -113,23 +111,23 @@ public class HkdIntegrityAnalyzer
         public static unsafe Results Create()
         {
             // Same allocate-then-construct pattern, with 96 bytes.
-            global::hkdIntegrityAnalyzer.Results* ptr = (global::hkdIntegrityAnalyzer.Results*)(void*)Module1.hkdIntegrityAnalyzer_Results_New(96uL);
+            global::hkdIntegrityAnalyzer.Results* memory = (global::hkdIntegrityAnalyzer.Results*)Module1.hkdIntegrityAnalyzer_Results_New(96uL);
             bool constructed = false;
-            global::hkdIntegrityAnalyzer.Results* value;
+            global::hkdIntegrityAnalyzer.Results* native;
             try
             {
-                value = ((ptr == null) ? null : Module1.hkdIntegrityAnalyzer_Results_Ctor(ptr));
+                native = ((memory == null) ? null : Module1.hkdIntegrityAnalyzer_Results_Ctor(memory));
                 constructed = true;
             }
             finally
             {
                 if (!constructed)
                 {
-                    Module1.hkdIntegrityAnalyzer_Results_Delete((void*)ptr, 96uL);
+                    Module1.hkdIntegrityAnalyzer_Results_Delete(memory, 96uL);
                 }
             }
             Results result = default;
-            result.Native = value;
+            result.Native = native;
             return result;
         }
 
@@ -143,7 +141,7 @@ public class HkdIntegrityAnalyzer
         {
 			if (Native != null)
 			{
-				Module1.hkdIntegrityAnalyzer_Results_Delete((void*)Native, 96uL);
+				Module1.hkdIntegrityAnalyzer_Results_Delete(Native, 96uL);
 				Native = null;
 			}
         }
