@@ -1,4 +1,4 @@
-// One native type under two names (see DESIGN.md): hkVector4 is hkVector4f, hkTransform is hkTransformf.
+// One native type under two names: hkVector4 is hkVector4f, hkTransform is hkTransformf.
 global using hkVector4 = hkVector4f;
 global using hkTransform = hkTransformf;
 

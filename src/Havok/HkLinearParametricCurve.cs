@@ -10,19 +10,19 @@ public struct HkLinearParametricCurve
 
 	public unsafe void AddReference()
     {
-    	Module1.hkReferencedObject_AddReference((hkReferencedObject*)Native);
+    	Module1.IncrementReference((hkReferencedObject*)Native);
     }
 
     public unsafe void RemoveReference()
     {
-    	Module1.hkReferencedObject_RemoveReference((hkReferencedObject*)Native);
+    	Module1.RemoveReference((hkReferencedObject*)Native);
     }
 
     public unsafe int ReferenceCount
     {
         get
         {
-    		return Module1.hkReferencedObject_GetReferenceCount((hkReferencedObject*)Native);
+    		return Module1.GetReferenceCount((hkReferencedObject*)Native);
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Havok
         }
 
         public HkPositionConstraintMotor()
-            : base( (hkpLimitedForceConstraintMotor*)Module1.hkpPositionConstraintMotor_new() )
+            : base( Module1.hkpPositionConstraintMotor_new() )
         {
         }
     }

@@ -15,7 +15,7 @@ namespace Havok
         }
 
         public HkVelocityConstraintMotor()
-            : base( (hkpLimitedForceConstraintMotor*)Module1.hkpVelocityConstraintMotor_new() )
+            : base( Module1.hkpVelocityConstraintMotor_new() )
         {
         }
     }

@@ -44,8 +44,8 @@ namespace Havok
 
 
         /// <summary>
-        /// Upper bound on child nodes, declared here as a constant that the wrappers in these files
-        /// never check.
+        /// Upper bound on child nodes, declared here as a constant that the fracture wrappers never
+        /// check.
         /// </summary>
         public const int MaxNumberOfChildNodes = 1024;
 

@@ -22,14 +22,10 @@ internal unsafe partial class Module1
     /// <summary>Placement delete: the memory stays with its owner.</summary>
     internal static void delete(void* memory, void* place) { }
 
-    // reference counts: one engine count under every name
+    // reference counts
     [DllImport(Engine, EntryPoint = "hkReferencedObject_addReference")] internal static extern void IncrementReference(hkReferencedObject* o);
-    [DllImport(Engine, EntryPoint = "hkReferencedObject_addReference")] internal static extern void hkReferencedObject_AddReference(hkReferencedObject* o);
-    [DllImport(Engine, EntryPoint = "hkReferencedObject_removeReference")] internal static extern void AddReference(hkReferencedObject* o);
     [DllImport(Engine, EntryPoint = "hkReferencedObject_removeReference")] internal static extern void RemoveReference(hkReferencedObject* o);
-    [DllImport(Engine, EntryPoint = "hkReferencedObject_removeReference")] internal static extern void hkReferencedObject_RemoveReference(hkReferencedObject* o);
     [DllImport(Engine, EntryPoint = "hkReferencedObject_getReferenceCount")] internal static extern int GetReferenceCount(hkReferencedObject* o);
-    [DllImport(Engine, EntryPoint = "hkReferencedObject_getReferenceCount")] internal static extern int hkReferencedObject_GetReferenceCount(hkReferencedObject* o);
 
     // math
     [DllImport(Engine, EntryPoint = "hkVector4f_setComponents")] internal static extern void SetVector4Components(hkVector4* v, float x, float y, float z, float w);

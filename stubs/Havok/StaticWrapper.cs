@@ -28,8 +28,6 @@ internal static unsafe class StaticWrapper
     [DllImport(Engine, EntryPoint = "hkReal_set")] internal static extern void FloatHandle_setValue(FloatHandle* handle, float value);
     [DllImport(Engine)] internal static extern void hkpAddModifierUtil_setImpulseScalingForContact(hkpContactPointEvent* e, hkpRigidBody* bodyA, hkpRigidBody* bodyB, float impulseFraction, float maxAcceleration);
 
-    /// <summary>Drops one reference, as Module1.RemoveReference does.</summary>
-    [DllImport(Engine, EntryPoint = "hkReferencedObject_removeReference")] internal static extern void AddReference(hkReferencedObject* o);
     [DllImport(Engine)] internal static extern float hkUFloat8_getReal(hkUFloat8* value);
     [DllImport(Engine)] internal static extern void hkpBreakOffPartsUtil_markPieceBreakable(hkpBreakOffPartsUtil* util, hkpEntity* entity, uint shapeKey, float maxImpulse);
     [DllImport(Engine)] internal static extern void hkpBreakOffPartsUtil_removeKeysFromListShape(hkpEntity* entity, uint* keys, int count);
@@ -42,9 +40,4 @@ internal static unsafe class StaticWrapper
     [DllImport(Engine)] internal static extern void hkArray_uint32_clear(NativeUInt32Array* array);
     [DllImport(Engine)] internal static extern int hkArray_uint32_getSize(NativeUInt32Array* array);
     [DllImport(Engine)] internal static extern void* hkArray_uint32_get(NativeUInt32Array* array, int index);
-
-    internal static float hkConvexShapeDefaultRadius => Module1.hkConvexShapeDefaultRadius;
-
-    internal static hkpPhantomCallbackShape* createHkpPhantomCallbackShape(Havok.HkPhantomHandler enterCallback, Havok.HkPhantomHandler leaveCallback)
-        => Module1.CreatePhantomCallbackShape(enterCallback, leaveCallback);
 }
