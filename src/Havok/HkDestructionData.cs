@@ -75,6 +75,6 @@ public class HkDestructionData : IDisposable
     public void Dispose()
     {
         Dispose(disposing: true);
-        System.GC.SuppressFinalize((object)this);
+        System.GC.SuppressFinalize(this);
     }
 }

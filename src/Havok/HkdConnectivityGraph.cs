@@ -242,7 +242,7 @@ public class HkdConnectivityGraph : HkReferenceObject
 			tunnelingFactor = 0f;
 		}
 		// body must be non-null; its native pointer is read without a check.
-		return Module1.hkdConnectivityGraph__Build(Native, (global::hkdBreakableBody*)body.m_referencedObject, tunnelingFactor.Value);
+		return Module1.hkdConnectivityGraph_Build(Native, (global::hkdBreakableBody*)body.m_referencedObject, tunnelingFactor.Value);
 	}
 
 	public unsafe Node GetBranchNode(ref Branch b, int nodeIndex)

@@ -154,7 +154,7 @@ internal unsafe partial class Module1
     [DllImport(Engine, EntryPoint = "hk_allocate")] internal static extern void* hkdConnectivityGraph_New(ulong size);
     [DllImport(Engine, EntryPoint = "hkdConnectivityGraph_ctor")] internal static extern hkdConnectivityGraph* hkdConnectivityGraph_Ctor(hkdConnectivityGraph* memory);
     [DllImport(Engine, EntryPoint = "hk_deallocate")] internal static extern void hkdConnectivityGraph_Delete(void* memory, ulong size);
-    [DllImport(Engine, EntryPoint = "hkdConnectivityGraph_build")] internal static extern bool hkdConnectivityGraph__Build(hkdConnectivityGraph* graph, hkdBreakableBody* body, float tunnelingFactor);
+    [DllImport(Engine, EntryPoint = "hkdConnectivityGraph_build")] internal static extern bool hkdConnectivityGraph_Build(hkdConnectivityGraph* graph, hkdBreakableBody* body, float tunnelingFactor);
     [DllImport(Engine, EntryPoint = "hkdConnectivityGraph_getBranchNode")] internal static extern hkdConnectivityGraph.Node* hkdConnectivityGraph_GetBranchNode(hkdConnectivityGraph* graph, hkdConnectivityGraph.Branch* branch, int nodeIndex);
     [DllImport(Engine, EntryPoint = "hk_allocate")] internal static extern void* hkdIntegrityAnalyzer_Config_New(ulong size);
     [DllImport(Engine, EntryPoint = "hkdIntegrityAnalyzer_Config_ctor")] internal static extern hkdIntegrityAnalyzer.Config* hkdIntegrityAnalyzer_Config_Ctor(hkdIntegrityAnalyzer.Config* memory);
